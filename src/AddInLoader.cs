@@ -4,7 +4,6 @@ using Microsoft.Office.Tools.Outlook;
 using System.Windows.Forms;
 
 using Microsoft.Office.Core;
-using Microsoft.Office.Tools.Outlook.Extensions;
 using Microsoft.Office.Interop.Outlook;
 using System.Diagnostics;
 using AlbeVik.Forms;
@@ -12,7 +11,7 @@ using System.Media;
 using System.Xml.Serialization;
 namespace AlbeVik
 {
-     class AddInLoader
+     partial class AddInLoader : Microsoft.Office.Tools.Outlook.OutlookAddInBase
     {
         protected static CommandBar menuBar;
         protected static CommandBar InsmenuBar;
@@ -154,7 +153,7 @@ namespace AlbeVik
         /// The item is saved before the CRM call so it can be referenced. Only on success is it
         /// tagged and sent; on failure the draft stays open and unsent.
         /// </summary>
-        private void SendandAdd_Click(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault)
+        internal void SendandAdd_Click(Microsoft.Office.Core.CommandBarButton Ctrl, ref bool CancelDefault)
         {
             AFolders.WriteLog("Inside SendandAdd_Click");
             InspectorCurrentItem = (Microsoft.Office.Interop.Outlook.MailItem)olApplication.ActiveInspector().CurrentItem;

@@ -1,7 +1,6 @@
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Tools.Ribbon;
 using System.Windows.Forms;
-using CrmSync;
 using System.Collections.Concurrent;
 
 namespace AlbeVik

@@ -24,6 +24,14 @@ namespace AlbeVik
         static AlbeVik.Forms.SyncProForm progressbar = null;
         static String InfoLabel = "";
 
+        /// <summary>
+        /// The steps of a sync, in the order of its 18-part progress bar.
+        /// </summary>
+        public enum Functions
+        {
+            getAdd = 1, getModify = 2, getDelete = 4
+        }
+
         public static void StartProgressHandler(int parts, String Title, bool Cancel_Enable = true)
         {
             Parts = parts;

@@ -57,7 +57,7 @@ namespace AlbeVik
         /// </summary>
         /// <param name="Entryid">EntryID of type string</param>
         /// <returns>Outlook Item</returns>
-        private Object GetItemFromID(string Entryid)
+        private dynamic GetItemFromID(string Entryid)
         {
             // Any failure to resolve the EntryID returns null, which the caller takes as a missing
             // item and drops the mapping.

@@ -193,5 +193,77 @@ namespace AlbeVik
             }
         }
 
+    
+
+        /// <summary>
+        /// Date format with the time part, written with the invariant culture.
+        /// </summary>
+        protected static string DateWithTimeDF = "yyyy-MM-dd HH:mm:ss";
+
+        /// <summary>
+        /// An item passes when one of its categories is in the ';'-list of selected categories;
+        /// "None" in the list stands for an item without categories.
+        /// </summary>
+        protected bool olitemInSelectedCategories(dynamic item, string selected)
+        {
+            List<string> selectedList = new List<string>((selected ?? "").Split(';'));
+            string itemCategories = item.Categories ?? "";
+            if (itemCategories.Trim() == "")
+                return selectedList.Contains("None");
+            foreach (string category in itemCategories.Split(new char[] { ',', ';' }))
+            {
+                if (selectedList.Contains(category.Trim()))
+                    return true;
+            }
+            return false;
+        }
+
+        /// <summary>
+        /// Returns the To, Cc and Bcc addresses, each followed by ';'.
+        /// </summary>
+        protected System.Text.StringBuilder[] getRecipientsEmailAddress(Outlook.Recipients recipients)
+        {
+            System.Text.StringBuilder[] addresses = { new System.Text.StringBuilder(), new System.Text.StringBuilder(), new System.Text.StringBuilder() };
+            foreach (Outlook.Recipient recipient in recipients)
+            {
+                int index = recipient.Type == (int)Outlook.OlMailRecipientType.olCC ? 1 : recipient.Type == (int)Outlook.OlMailRecipientType.olBCC ? 2 : 0;
+                addresses[index].Append(recipient.Address + ";");
+            }
+            return addresses;
+        }
+
+        public static int getOutlookMajorVersion()
+        {
+            return new Version(olApplication.Version).Major;
+        }
+
+        /// <summary>
+        /// Stops listening to the old sync folder and listens to the new one; null stops listening.
+        /// A change from one folder to another is flagged so that the next sync handles it.
+        /// </summary>
+        public void changingFolderListening(Outlook.MAPIFolder folder)
+        {
+            if (syncFolder != null && folder != null && syncFolder.EntryID != folder.EntryID)
+            {
+                zohoconf.AddChild("", ModuleName + "FolderChanged", "Yes", false, true);
+            }
+            if (items != null)
+            {
+                items.ItemAdd -= item_ItemAdd;
+                items.ItemChange -= item_ItemChange;
+                FolderEvent.BeforeItemMove -= OLHandler_BeforeItemMove;
+            }
+            syncFolder = folder;
+            items = null;
+            FolderEvent = null;
+            if (folder != null)
+            {
+                items = folder.Items;
+                FolderEvent = (Outlook.MAPIFolderEvents_12_Event)folder;
+                items.ItemAdd += item_ItemAdd;
+                items.ItemChange += item_ItemChange;
+                FolderEvent.BeforeItemMove += OLHandler_BeforeItemMove;
+            }
+        }
     }
 }

@@ -10,11 +10,30 @@ namespace AlbeVik
         private IContainer components;
         internal RibbonGroup group1;
         internal RibbonButton SendAndAdd;
+        internal RibbonTab tab2;
 
         public Ribbon2()
             : base(Globals.Factory.GetRibbonFactory())
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Creates the compose window's tab with its Send and Add button.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.tab2 = this.Factory.CreateRibbonTab();
+            this.group1 = this.Factory.CreateRibbonGroup();
+            this.SendAndAdd = this.Factory.CreateRibbonButton();
+            this.tab2.Name = "tab2";
+            this.tab2.Groups.Add(this.group1);
+            this.group1.Items.Add(this.SendAndAdd);
+            this.SendAndAdd.Click += new RibbonControlEventHandler(this.SendAndAdd_Click);
+            this.Name = "Ribbon2";
+            this.RibbonType = "Microsoft.Outlook.Mail.Compose";
+            this.Tabs.Add(this.tab2);
+            this.Load += new RibbonUIEventHandler(this.Ribbon2_Load);
         }
 
         protected override void Dispose(bool disposing)

@@ -58,15 +58,39 @@ namespace AlbeVik
 
         public static void addSelectLangCommandButton(CommandBarPopup DropDown)
         {
+            selectLang = (CommandBarButton)DropDown.Controls.Add(MsoControlType.msoControlButton, System.Type.Missing, System.Type.Missing, System.Type.Missing, true);
+            selectLang.Style = MsoButtonStyle.msoButtonCaption;
+            selectLang.Caption = Properties.Resources.Menu_selectLang;
+            selectLang.Tag = "SelectLang";
+            selectLang.Click += selectLang_Click;
         }
 
+        /// <summary>
+        /// Lets the user pick a culture from a list; the choice is stored in AppConf and applied.
+        /// </summary>
         static void selectLang_Click(CommandBarButton Ctrl, ref bool CancelDefault)
         {
+            Form langForm = new Form { Text = Properties.Resources.Menu_selectLang, FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterScreen, Width = 300, Height = 120 };
+            ComboBox langCombo = new ComboBox { Name = "langCombo", DropDownStyle = ComboBoxStyle.DropDownList, Left = 10, Top = 10, Width = 260 };
+            foreach (System.Globalization.CultureInfo info in System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.SpecificCultures))
+                langCombo.Items.Add(info.Name);
+            langCombo.SelectedItem = AFolders.culture;
+            Button okButton = new Button { Text = "OK", Left = 195, Top = 45, DialogResult = DialogResult.OK };
+            langForm.Controls.AddRange(new Control[] { langCombo, okButton });
+            langForm.AcceptButton = okButton;
+            if (langForm.ShowDialog() == DialogResult.OK && langCombo.SelectedItem != null)
+            {
+                string selected = langCombo.SelectedItem.ToString();
+                AddInLoader.appConf.AddChild("zohocrm", "culture", selected, false, true);
+                AddInLoader.appConf.Savefile();
+                SetLocalization(selected);
+            }
         }
 
         //Method for setting localization
         public static void SetLocalization(string Lang)
         {
+            AFolders.setLocale(Lang);
         }
     }
 }

@@ -13,7 +13,7 @@ using System.Reflection;
 [assembly: System.Reflection.AssemblyCompanyAttribute("Evdeza")]
 [assembly: System.Reflection.AssemblyConfigurationAttribute("Debug")]
 [assembly: System.Reflection.AssemblyFileVersionAttribute("1.0.0.0")]
-[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+978b70a4544d23fb0f4a8f257440a6fa8a9a0641")]
+[assembly: System.Reflection.AssemblyInformationalVersionAttribute("1.0.0+c83d7d1756a195a99bb73791aabc9687154501e3")]
 [assembly: System.Reflection.AssemblyProductAttribute("Evdeza CRM for Outlook")]
 [assembly: System.Reflection.AssemblyTitleAttribute("AlbeVik")]
 [assembly: System.Reflection.AssemblyVersionAttribute("1.0.0.0")]
