@@ -1,4 +1,6 @@
 using System;
+using System.Web;
+using Microsoft.Office.Interop.Outlook;
 
 namespace AlbeVik
 {
@@ -7,6 +9,44 @@ namespace AlbeVik
     /// </summary>
     class SalesBoxClass
     {
-        public static void ActiveExplorer_SelectionChange() { throw new NotImplementedException("issue 8"); }
+        private static Microsoft.Office.Tools.CustomTaskPane pane;
+        private static CustomTaskPane.SalesInboxPane paneControl;
+
+        /// <summary>
+        /// With the sales inbox enabled, a signed-in user and one mail selected, the pane shows the
+        /// CRM's sales-inbox page for the mail's sender; otherwise the pane hides.
+        /// </summary>
+        public static void ActiveExplorer_SelectionChange()
+        {
+            try
+            {
+                MailItem mail = null;
+                Selection selection = Synchroniser.OlApplication.ActiveExplorer().Selection;
+                if (AFolders.EnableSaleInbox && EvdezaCRMHandler.isSignedIn() && selection.Count == 1)
+                {
+                    object item = selection[1];
+                    mail = item as MailItem;
+                }
+                if (mail == null)
+                {
+                    if (pane != null)
+                        pane.Visible = false;
+                    return;
+                }
+                string address = MailHandler.getSenderEmailAddress(mail);
+                if (pane == null)
+                {
+                    paneControl = new CustomTaskPane.SalesInboxPane();
+                    pane = Globals.ThisAddIn.CustomTaskPanes.Add(paneControl, Properties.Resources.SalesInbox_Title1);
+                }
+                paneControl.ShowPage(UrlConstantClass.https + AFolders.EvdezaCRMSalesInboxUrl + "?email=" + HttpUtility.UrlEncode(address),
+                    address, AddInLoader.showsalesinboxUrl());
+                pane.Visible = true;
+            }
+            catch (System.Exception ex)
+            {
+                AFolders.WriteError("Error in ActiveExplorer_SelectionChange", ex);
+            }
+        }
     }
 }

@@ -1,9 +1,35 @@
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using AlbeVik;
+
 namespace CustomTaskPane
 {
     /// <summary>
-    /// The sales-inbox pane (written by issue 8).
+    /// The sales-inbox pane: the CRM's page for one address, fetched with the signed-in user's
+    /// token and shown as text (Mono has no usable WebBrowser).
     /// </summary>
-    public class SalesInboxPane : System.Windows.Forms.UserControl
+    public class SalesInboxPane : UserControl
     {
+        internal Label AddressLabel;
+        internal TextBox PageText;
+
+        public SalesInboxPane()
+        {
+            AddressLabel = new Label { Name = "AddressLabel", Dock = DockStyle.Top, Height = 20 };
+            PageText = new TextBox { Name = "PageText", Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
+            Controls.Add(PageText);
+            Controls.Add(AddressLabel);
+        }
+
+        /// <summary>
+        /// Fetches the page; the address is shown above it when showAddress is set.
+        /// </summary>
+        public void ShowPage(string url, string address, bool showAddress)
+        {
+            AddressLabel.Text = address;
+            AddressLabel.Visible = showAddress;
+            string page = new EvdezaCRMHandler().urlAccess(url);
+            PageText.Text = Regex.Replace(page, "<[^>]*>", "").Trim();
+        }
     }
 }

@@ -44,15 +44,15 @@ namespace AlbeVik
                 String filter = "";
                 if (subject != null && (subject.InnerText.Equals("") == false))
                 {
-                    filter = "[Subject] = " + doubleQuotes + subject.InnerText + doubleQuotes;
+                    filter = "[Subject] = " + (char)doubleQuotes + subject.InnerText + (char)doubleQuotes;
                 }
                 if (dueDate != null && (dueDate.InnerText.Equals("") == false))
                 {
-                    filter += " and [DueDate] = " + doubleQuotes + dueDate.InnerText + doubleQuotes;
+                    filter += " and [DueDate] = " + (char)doubleQuotes + dueDate.InnerText + (char)doubleQuotes;
                 }
                 else
                 {
-                    filter += " and [DueDate] = " + doubleQuotes + doubleQuotes;
+                    filter += " and [DueDate] = " + (char)doubleQuotes + (char)doubleQuotes;
                 }
                 // This looks for existing local tasks with the same subject and due date, so an
                 // incoming record can reuse one instead of creating a duplicate.

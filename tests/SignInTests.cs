@@ -55,7 +55,7 @@ namespace Tests
             Assert.True(env.Ribbon1.SyncContacts.Enabled && env.Ribbon1.SignOut.Enabled && env.Ribbon2.SendAndAdd.Enabled);
             Assert.False(env.Ribbon1.SignIn.Enabled);
             Assert.NotEqual("", UserConf().GetValue("//logindtls/authtoken"));
-            Assert.Equal("1001", AddInLoader.appConf.GetValue("//lastuser"));
+            Assert.Equal("2000001", AddInLoader.appConf.GetValue("//lastuser"));
             Assert.NotNull(Synchroniser.OLhandler(Constants.Mail));
 
             // The next start finds the saved login and runs the licence check with it; the

@@ -13,7 +13,7 @@ namespace Tests
 {
     public sealed class TestEnv
     {
-        public const string User = "alice@example.test", Password = "alice-pass";
+        public const string User = "anna.berg@example.com", Password = "anna-pass";
         public static string Port = Environment.GetEnvironmentVariable("CRM_PORT") ?? "8443";
         public Outlook.Application App;
         internal AddInLoader AddIn;
@@ -62,7 +62,7 @@ namespace Tests
         /// Signs in for real, then stands where a passed licence check leaves the add-in (the
         /// stand-in always refuses the check) and runs the same setup.
         /// </summary>
-        public TestEnv SignInBehindCheck(string userId = "1001")
+        public TestEnv SignInBehindCheck(string userId = "2000001")
         {
             EvdezaCRMHandler crm = new EvdezaCRMHandler();
             if (!crm.loginToCRM(User, Password)) throw new InvalidOperationException("sign-in to the CRM stand-in failed");
@@ -89,6 +89,7 @@ namespace Tests
             List<string> seen = new List<string>();
             Queue<Action<Form>> queue = new Queue<Action<Form>>(handlers);
             HashSet<Form> handled = new HashSet<Form>();
+            Exception failure = null;
             Timer timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
@@ -97,13 +98,19 @@ namespace Tests
                     if (!form.Modal || !form.Visible || handled.Contains(form)) continue;
                     handled.Add(form);
                     seen.Add(TextOf(form));
-                    if (queue.Count > 0) queue.Dequeue()(form);
-                    else Press(form, null);
+                    Action<Form> handler = queue.Count > 0 ? queue.Dequeue() : f => Press(f, null);
+                    // Run outside the tick, so that a dialog the handler opens is answered too.
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        try { handler(form); }
+                        catch (Exception ex) { failure = failure ?? ex; form.Close(); }
+                    }));
                 }
             };
             timer.Start();
             try { action(); }
             finally { timer.Stop(); timer.Dispose(); }
+            if (failure != null) throw new Exception("dialog handler failed", failure);
             return seen;
         }
 

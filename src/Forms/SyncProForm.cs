@@ -4,15 +4,40 @@ using System.Windows.Forms;
 namespace AlbeVik.Forms
 {
     /// <summary>
-    /// The sync's progress dialog.
+    /// The sync's progress dialog: a bar, the label of the running step and a Cancel button
+    /// that only raises CancelledFlag; the running sync reads the flag between its steps.
     /// </summary>
     public class SyncProForm : Form
     {
         internal Label InfoLabel = new Label();
+        internal ProgressBar Bar = new ProgressBar();
+        internal Button CancelButton = new Button();
         public bool CancelledFlag;
 
-        public void Initialize(int max, string title, bool cancelEnabled) { throw new NotImplementedException("issue 7"); }
+        public void Initialize(int max, string title, bool cancelEnabled)
+        {
+            Bar.SetBounds(12, 12, 360, 23);
+            Bar.Maximum = max;
+            InfoLabel.SetBounds(12, 45, 360, 20);
+            CancelButton.SetBounds(297, 72, 75, 23);
+            CancelButton.Name = "CancelButton";
+            CancelButton.Text = Properties.Resources.Common_Cancel;
+            CancelButton.Enabled = cancelEnabled;
+            CancelButton.Click += (s, e) => CancelledFlag = true;
+            Controls.AddRange(new Control[] { Bar, InfoLabel, CancelButton });
+            ClientSize = new System.Drawing.Size(385, 105);
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            ControlBox = false;
+            Icon = Properties.Resources.favicon;
+            Text = title;
+        }
 
-        public void setValue(int value) { throw new NotImplementedException("issue 7"); }
+        /// <summary>
+        /// The steps may add up past their share, so the value is kept inside the bar's range.
+        /// </summary>
+        public void setValue(int value)
+        {
+            Bar.Value = Math.Max(0, Math.Min(value, Bar.Maximum));
+        }
     }
 }

@@ -265,7 +265,7 @@ namespace Microsoft.Office.Interop.Outlook
         public string FullName
         {
             get { return string.Join(" ", new[] { FirstName, LastName }.Where(s => !string.IsNullOrEmpty(s))); }
-            set { int i = (value ?? "").LastIndexOf(' '); FirstName = i < 0 ? "" : value.Substring(0, i); LastName = value.Substring(i + 1); }
+            set { value = value ?? ""; int i = value.LastIndexOf(' '); FirstName = i < 0 ? "" : value.Substring(0, i); LastName = value.Substring(i + 1); }
         }
         public string Email1Address { get; set; }
         public DateTime Birthday { get; set; }

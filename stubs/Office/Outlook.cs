@@ -460,7 +460,7 @@ namespace Microsoft.Office.Interop.Outlook
                 foreach (var v in values)
                 {
                     var p = item.GetType().GetProperty(v.Name);
-                    if (p == null) throw new ArgumentException("Unknown property " + v.Name + " in " + path(c));
+                    if (p == null) throw new ArgumentException("Unknown property " + v.Name + " in " + PathOf(c));
                     p.GetSetMethod(true).Invoke(item, new[] { ConvertTo(v.Value, p.PropertyType) });
                 }
                 foreach (XmlElement a in c.GetElementsByTagName("attachment"))
@@ -469,6 +469,6 @@ namespace Microsoft.Office.Interop.Outlook
             }
         }
 
-        static string path(XmlElement e) { return e.ParentNode is XmlElement ? path((XmlElement)e.ParentNode) + "/" + e.Name : e.Name; }
+        static string PathOf(XmlElement e) { return e.ParentNode is XmlElement ? PathOf((XmlElement)e.ParentNode) + "/" + e.Name : e.Name; }
     }
 }
