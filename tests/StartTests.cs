@@ -62,5 +62,19 @@ namespace Tests
             env.App.RaiseQuit();
             Assert.All(files, f => Assert.True(File.Exists(f), f));
         }
+
+        [Fact]
+        public void Help_starts_the_help_page_and_About_shows_product_company_and_version()
+        {
+            TestEnv env = TestEnv.Start().SignInBehindCheck();
+            // Mono 6.8 cannot shell-open an address (README), so the click ends in Process.Start.
+            System.Exception ex = Record.Exception(() => env.Ribbon1.Help.PerformClick());
+            Assert.IsType<System.ComponentModel.Win32Exception>(ex);
+            Assert.Contains("Help_Click", ex.StackTrace);
+
+            var seen = Dialogs.Run(() => env.Ribbon1.About.PerformClick());
+            Assert.Contains(seen, s => s.Contains(UrlConstantClass.productName) && s.Contains(UrlConstantClass.companyName)
+                && s.Contains(typeof(AddInLoader).Assembly.GetName().Version.ToString()));
+        }
     }
 }
