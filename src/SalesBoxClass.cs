@@ -9,9 +9,6 @@ namespace AlbeVik
     /// </summary>
     class SalesBoxClass
     {
-        private static Microsoft.Office.Tools.CustomTaskPane pane;
-        private static CustomTaskPane.SalesInboxPane paneControl;
-
         /// <summary>
         /// With the sales inbox enabled, a signed-in user and one mail selected, the pane shows the
         /// CRM's sales-inbox page for the mail's sender; otherwise the pane hides.
@@ -20,6 +17,12 @@ namespace AlbeVik
         {
             try
             {
+                Microsoft.Office.Tools.CustomTaskPane pane = null;
+                foreach (Microsoft.Office.Tools.CustomTaskPane p in Globals.ThisAddIn.CustomTaskPanes)
+                {
+                    if (p.Control is CustomTaskPane.SalesInboxPane)
+                        pane = p;
+                }
                 MailItem mail = null;
                 Selection selection = Synchroniser.OlApplication.ActiveExplorer().Selection;
                 if (AFolders.EnableSaleInbox && EvdezaCRMHandler.isSignedIn() && selection.Count == 1)
@@ -35,11 +38,8 @@ namespace AlbeVik
                 }
                 string address = MailHandler.getSenderEmailAddress(mail);
                 if (pane == null)
-                {
-                    paneControl = new CustomTaskPane.SalesInboxPane();
-                    pane = Globals.ThisAddIn.CustomTaskPanes.Add(paneControl, Properties.Resources.SalesInbox_Title1);
-                }
-                paneControl.ShowPage(UrlConstantClass.https + AFolders.EvdezaCRMSalesInboxUrl + "?email=" + HttpUtility.UrlEncode(address),
+                    pane = Globals.ThisAddIn.CustomTaskPanes.Add(new CustomTaskPane.SalesInboxPane(), Properties.Resources.SalesInbox_Title1);
+                ((CustomTaskPane.SalesInboxPane)pane.Control).ShowPage(UrlConstantClass.https + AFolders.EvdezaCRMSalesInboxUrl + "?email=" + HttpUtility.UrlEncode(address),
                     address, AddInLoader.showsalesinboxUrl());
                 pane.Visible = true;
             }

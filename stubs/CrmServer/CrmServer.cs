@@ -337,7 +337,7 @@ static class CrmServer
             foreach (Rec c in Live("Cases").Where(c => c["contactid"] == p.Id))
                 sb.Append("<li>Case: " + WebUtility.HtmlEncode(c["subject"] + " (" + c["casestatus"] + ")") + "</li>");
             foreach (Rec ml in Live("Mails").Where(ml => ml["relatedid"] == p.Id))
-                sb.Append("<li>Mail: " + WebUtility.HtmlEncode(ml["subject"] + " (" + ml["senton"] + ")") + "</li>");
+                sb.Append("<li>Mail: " + WebUtility.HtmlEncode(ml["subject"] + " (" + ml["senton"] + ")") + string.Concat(Live("Attachments").Where(a => a["parentid"] == ml.Id).Select(a => ", " + WebUtility.HtmlEncode(a["fname"]))) + "</li>");
             sb.Append("</ul>");
         }
         return sb.Append("</body></html>").ToString();
