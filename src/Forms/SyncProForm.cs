@@ -11,7 +11,7 @@ namespace AlbeVik.Forms
     {
         internal Label InfoLabel = new Label();
         internal ProgressBar Bar = new ProgressBar();
-        internal Button CancelButton = new Button();
+        internal Button ButtonCancel = new Button();
         public bool CancelledFlag;
 
         public void Initialize(int max, string title, bool cancelEnabled)
@@ -19,12 +19,12 @@ namespace AlbeVik.Forms
             Bar.SetBounds(12, 12, 360, 23);
             Bar.Maximum = max;
             InfoLabel.SetBounds(12, 45, 360, 20);
-            CancelButton.SetBounds(297, 72, 75, 23);
-            CancelButton.Name = "CancelButton";
-            CancelButton.Text = Properties.Resources.Common_Cancel;
-            CancelButton.Enabled = cancelEnabled;
-            CancelButton.Click += (s, e) => CancelledFlag = true;
-            Controls.AddRange(new Control[] { Bar, InfoLabel, CancelButton });
+            ButtonCancel.SetBounds(297, 72, 75, 23);
+            ButtonCancel.Name = "ButtonCancel";
+            ButtonCancel.Text = Properties.Resources.Common_Cancel;
+            ButtonCancel.Enabled = cancelEnabled;
+            ButtonCancel.Click += (s, e) => CancelledFlag = true;
+            Controls.AddRange(new Control[] { Bar, InfoLabel, ButtonCancel });
             ClientSize = new System.Drawing.Size(385, 105);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             ControlBox = false;

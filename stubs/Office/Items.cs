@@ -150,7 +150,7 @@ namespace Microsoft.Office.Interop.Outlook
             get
             {
                 object v = info.GetValue(item, null);
-                return v is Enum ? Convert.ToInt32(v) : v;
+                return v is Enum ? Convert.ToInt32(v) : v ?? (info.PropertyType == typeof(string) ? "" : null);
             }
             set
             {
