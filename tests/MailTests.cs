@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using AlbeVik;
 using AlbeVik.Properties;
 using Microsoft.Office.Interop.Outlook;
+using Microsoft.Office.Core;
 using Xunit;
 
 namespace Tests
@@ -96,6 +97,17 @@ namespace Tests
             Assert.True(draft.Sent);
             Assert.Same(draft, Mail(env, OlDefaultFolders.olFolderSentMail, "Pilot dates"));
             Assert.Contains("Mail: Pilot dates", Inbox("keiko.tanaka@globex.example"));
+
+            // The compose window's command bar (Outlook without the ribbon) takes the same way.
+            Inspector inspector = env.App.OpenNewMail();
+            MailItem second = inspector.CurrentItem;
+            second.To = "keiko.tanaka@globex.example";
+            second.Subject = "Pilot budget";
+            CommandBarButton button = inspector.CommandBars.Cast<CommandBar>().Single(b => b.Name == "EvdezaCRMMenuBar").Controls.Cast<CommandBarButton>().Single();
+            Dialogs.Run(() => button.PerformClick(), f => Dialogs.Press(f, Resources.searchAndAdd_SendAddButton));
+            Assert.True(second.Sent);
+            Assert.Equal("Added To Evdeza", second.Categories);
+            Assert.Contains("Mail: Pilot budget", Inbox("keiko.tanaka@globex.example"));
         }
 
         [Fact]
