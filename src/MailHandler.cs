@@ -448,7 +448,7 @@ namespace AlbeVik
                         StringBuilder para = new StringBuilder("");
 
                         para.Append("&eid=" + Eids);
-                        para.Append("&fname=" + filename);
+                        para.Append("&fname=" + HttpUtility.UrlEncode(filename));
                         para.Append("&fsize=" + filesize + " bytes");
                         para.Append("&fcontent=" + HttpUtility.UrlEncode(content));
 

@@ -115,9 +115,9 @@ namespace AlbeVik
                             return null;
                         }
                         String entryID = OlChanges[j].EntryID;
-                        // Items that pass olitemInSelectedCategories are skipped and do not
+                        // Items outside the selected categories are skipped and do not
                         // advance progress.
-                        if (!olitemInSelectedCategories(OlChanges[j], selectedcat))
+                        if (olitemInSelectedCategories(OlChanges[j], selectedcat))
                         {
                             // if item inside the evdeza file
                             XmlNode mapedzohonode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + entryID + "']");

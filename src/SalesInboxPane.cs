@@ -1,3 +1,5 @@
+using System;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using AlbeVik;
@@ -29,7 +31,9 @@ namespace CustomTaskPane
             AddressLabel.Text = address;
             AddressLabel.Visible = showAddress;
             string page = new EvdezaCRMHandler().urlAccess(url);
-            PageText.Text = Regex.Replace(page, "<[^>]*>", "").Trim();
+            // The end of a title, heading, paragraph or list item starts a new line.
+            page = Regex.Replace(page, "</(title|h[1-6]|p|li)>", Environment.NewLine, RegexOptions.IgnoreCase);
+            PageText.Text = WebUtility.HtmlDecode(Regex.Replace(page, "<[^>]*>", "")).Trim();
         }
     }
 }

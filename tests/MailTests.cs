@@ -42,7 +42,7 @@ namespace Tests
             Assert.Contains(UrlConstantClass.addedToEvdeza, Mail(env, OlDefaultFolders.olFolderInbox, "Quote request").Categories);
             string page = Inbox("john.smith@acme.example");
             Assert.Contains("Mail: Quote request", page);
-            Assert.Contains("requirements.txt", page);
+            Assert.Contains(System.Net.WebUtility.HtmlEncode("R&D notes+v2.txt"), page);
         }
 
         [Fact]
@@ -150,7 +150,9 @@ namespace Tests
             TestEnv env = WithSelectedMail();
             Microsoft.Office.Tools.CustomTaskPane pane = env.AddIn.CustomTaskPanes.Cast<Microsoft.Office.Tools.CustomTaskPane>().Single();
             Assert.True(pane.Visible);
-            Assert.Contains("john.smith@acme.example", Dialogs.All(pane.Control).OfType<TextBox>().Single().Text);
+            string[] lines = Dialogs.All(pane.Control).OfType<TextBox>().Single().Text.Split('\n').Select(l => l.Trim()).ToArray();
+            Assert.Contains("john.smith@acme.example", lines);
+            Assert.Contains("Contact: John Smith", lines);
             env.Ribbon1.disable_Cb.PerformClick();
             Assert.False(AFolders.EnableSaleInbox);
             Assert.False(pane.Visible);

@@ -34,8 +34,8 @@ namespace Tests
             new Spec { Module = Constants.taskModule, Item = "taskitem", Key = "subject", OLKey = "Subject", Tab = "task", Folder = Outlook.OlDefaultFolders.olFolderTasks,
                 CrmFields = "<duedate>2030-01-05</duedate><status>0</status><priority>1</priority>", Local = i => i.DueDate = new DateTime(2030, 1, 6) },
             new Spec { Module = Constants.eventModule, Item = "eventitem", Key = "subject", OLKey = "Subject", Tab = "calendar", Folder = Outlook.OlDefaultFolders.olFolderCalendar,
-                CrmFields = "<startdate>2030-02-01 09:00:00</startdate><duedate>2030-02-01 10:00:00</duedate><allday>false</allday>",
-                Local = i => { i.Start = new DateTime(2030, 2, 2, 9, 0, 0); i.End = new DateTime(2030, 2, 2, 10, 0, 0); } },
+                CrmFields = "<startdate>2030-02-01 10:00:00</startdate><duedate>2030-02-01 11:00:00</duedate><allday>false</allday>",
+                Local = i => { i.Start = new DateTime(2030, 2, 2, 14, 0, 0); i.End = new DateTime(2030, 2, 2, 15, 0, 0); } },
         };
 
         TestEnv env;
@@ -156,6 +156,9 @@ namespace Tests
         public void Sync_carries_an_add_a_change_and_a_delete_each_way(int module)
         {
             string[] r = Begin(Specs[module], 4);
+            // The first sync sent the stored items of the selected categories only ("None" and the product's).
+            foreach (dynamic stored in Folder.Items.Cast<dynamic>().Where(i => !r.Contains((string)i.ItemProperties[spec.OLKey].Value)))
+                Assert.Equal(string.IsNullOrEmpty(stored.Categories), Handler.mapolzoho.GetNode("//" + spec.Item + "[@entryid='" + stored.EntryID + "']") != null);
             string localNew = "L" + Guid.NewGuid().ToString("N").Substring(0, 8);
             AddLocal(localNew);
             Change(Local(r[0]), "changed here");
@@ -176,12 +179,25 @@ namespace Tests
             Assert.Equal("changed here", CrmRecord(r[0]).SelectSingleNode("description").InnerText);
             Assert.Null(CrmRecord(r[1]));
             Assert.Equal(0, Pending());
-            if (spec.Module == Constants.eventModule)
-                Assert.Equal(TimeZoneInfo.ConvertTimeFromUtc(new DateTime(2030, 2, 1, 9, 0, 0), TimeZoneInfo.Local), Local(crmNew).Start);
 
-            // Nothing is left to send or fetch.
+            // A change on each side goes across, then nothing is left to send or fetch.
+            CrmChange(localNew, "changed there too");
+            Change(Local(crmNew), "changed here too");
+            seen = Dialogs.Run(() => Sync());
+            Assert.Contains(seen, t => t.Contains(Done(0, 1, 0, 0, 1, 0)));
             seen = Dialogs.Run(() => Sync());
             Assert.Contains(seen, t => t.Contains(Done(0, 0, 0, 0, 0, 0)));
+            Assert.Equal("changed here too", CrmRecord(crmNew).SelectSingleNode("description").InnerText);
+            if (spec.Module != Constants.eventModule)
+                return;
+            // The CRM keeps GMT, Outlook local time (tests/run sets a zone other than UTC); no attendees stay none.
+            Assert.NotEqual(TimeSpan.Zero, TimeZoneInfo.Local.GetUtcOffset(new DateTime(2030, 2, 1)));
+            foreach (var e in new[] { Tuple.Create(crmNew, new DateTime(2030, 2, 1, 10, 0, 0)), Tuple.Create(localNew, new DateTime(2030, 2, 2, 14, 0, 0)) })
+            {
+                Assert.Equal(e.Item2, Local(e.Item1).Start);
+                Assert.Equal(Outlook.OlMeetingStatus.olNonMeeting, Local(e.Item1).MeetingStatus);
+                Assert.Equal(e.Item2.ToUniversalTime().ToString("yyyy-MM-dd HH:mm:ss"), CrmRecord(e.Item1).SelectSingleNode("startdate").InnerText);
+            }
         }
 
         [Fact]

@@ -214,6 +214,7 @@ static class CrmServer
         }
         foreach (XmlElement e in Doc(Param(q, "bulkxml")).DocumentElement.ChildNodes.OfType<XmlElement>())
         {
+            if (m == "Events") FromUser(e);
             string entryid = e.GetAttribute("entryid"), id = e.GetAttribute("entityid");
             if (act == "ADD")
             {
@@ -235,6 +236,23 @@ static class CrmServer
             else throw new ArgumentException("unknown action " + act);
         }
         return sb.ToString();
+    }
+
+    /// An event as the user sends it: a timed event's times in the user's (this machine's) local time,
+    /// stored in GMT; an all-day event's dates as they are, an end at midnight as 23:59 of the day
+    /// before; recipients "None" for no attendees.
+    static void FromUser(XmlElement e)
+    {
+        bool allDay = Val(e, "allday").Equals("true", StringComparison.OrdinalIgnoreCase);
+        foreach (XmlElement f in e.ChildNodes.OfType<XmlElement>())
+        {
+            DateTime t;
+            if (f.Name == "recipients" && f.InnerText.Trim() == "None") f.InnerText = "";
+            if ((f.Name != "startdate" && f.Name != "duedate") || !DateTime.TryParse(f.InnerText, CultureInfo.InvariantCulture, DateTimeStyles.None, out t)) continue;
+            if (!allDay) t = DateTime.SpecifyKind(t, DateTimeKind.Local).ToUniversalTime();
+            else if (f.Name == "duedate" && t.TimeOfDay == TimeSpan.Zero) t = t.AddMinutes(-1);
+            f.InnerText = t.ToString(TF, CultureInfo.InvariantCulture);
+        }
     }
 
     /// The duplicate key of a record: e-mail (else first and last name) for contacts and leads,

@@ -426,7 +426,8 @@ namespace Microsoft.Office.Interop.Outlook
         /// parent's type) holding folders and items: contact, task, appointment, mail. An item's
         /// attributes and child elements set its properties by name (dates invariant, e.g.
         /// 2026-12-01 10:00); a mail's To/CC/BCC hold ';'-lists and attachment elements
-        /// (attribute name) hold the attachment's text.
+        /// (attribute name) hold the attachment's text. An item was last changed before the load:
+        /// at its LastModificationTime, else a day before.
         /// </summary>
         internal void Load(string path)
         {
@@ -455,6 +456,7 @@ namespace Microsoft.Office.Interop.Outlook
                 OlItemType t = c.Name == "contact" ? OlItemType.olContactItem : c.Name == "task" ? OlItemType.olTaskItem
                     : c.Name == "appointment" ? OlItemType.olAppointmentItem : OlItemType.olMailItem;
                 OutlookItem item = OutlookItem.Create(t, f);
+                item.LastModificationTime = DateTime.Now.AddDays(-1);
                 var values = c.Attributes.Cast<XmlAttribute>().Select(a => new { a.Name, a.Value })
                     .Concat(c.ChildNodes.OfType<XmlElement>().Where(x => x.Name != "attachment").Select(x => new { x.Name, Value = x.InnerText }));
                 foreach (var v in values)
