@@ -139,7 +139,11 @@ namespace AlbeVik
                     return null;
                 }
                 XMLDoc resultXML = new XMLDoc();
-                if (resultXML.LoadXmlFromString(sResult))
+                if (!resultXML.LoadXmlFromString(sResult) || resultXML.GetNode("//added" + ModuleName.ToLower()) == null)
+                {
+                    return null;
+                }
+                else
                 {
                     if (data == 0)
                     {
@@ -197,7 +201,11 @@ namespace AlbeVik
                     return null;
                 }
                 XMLDoc resultXML = new XMLDoc();
-                if (resultXML.LoadXmlFromString(sResult))
+                if (!resultXML.LoadXmlFromString(sResult) || resultXML.GetNode("//updated" + ModuleName.ToLower()) == null)
+                {
+                    return null;
+                }
+                else
                 {
                     recordsxml1 += resultXML.XmlDocObj.DocumentElement.InnerXml;
                 }
@@ -259,7 +267,7 @@ namespace AlbeVik
                 }
                 modifybulkXML.MergeNode(map);
                 deletedRecordsCount++;
-                if ((deletedRecordsCount % 500) == 0 || deletedRecordsCount == maps.ChildNodes.Count)
+                if ((deletedRecordsCount % 500) == 0 || map.SelectSingleNode("following-sibling::*[@entityid!='NAZ']") == null)
                 {
                     StringBuilder sburl = this.CreateUrlSB("GET_DELETED_" + ModuleName.ToUpper());
                     sburl.Append("&syncorgdata=" + HttpUtility.UrlEncode(synOrgData.ToString()));
@@ -316,7 +324,7 @@ namespace AlbeVik
                 for (int i = 0; i < dataitem.ChildNodes.Count; i++)
                 {
                     XmlNode item = dataitem.ChildNodes[i];
-                    if ((totalBytes + item.OuterXml.Length) < maximumBytes)
+                    if ((totalBytes + item.OuterXml.Length) < maximumBytes || modifybulkXML.Count() == 0)
                     {
                         modifybulkXML.MergeNode(item);
                         totalBytes = totalBytes + item.OuterXml.Length;
@@ -341,8 +349,10 @@ namespace AlbeVik
                         RequestNumber++;
 
                         XMLDoc bulkResult = new XMLDoc();
-                        bulkResult.LoadXmlFromString(urlAccess(sburl.ToString(), xmlContent));
-                        result = result + bulkResult.XmlDocObj.DocumentElement.InnerXml;
+                        if (bulkResult.LoadXmlFromString(urlAccess(sburl.ToString(), xmlContent)))
+                        {
+                            result = result + bulkResult.XmlDocObj.DocumentElement.InnerXml;
+                        }
 
 
                         modifybulkXML = new XMLDoc();
@@ -440,7 +450,7 @@ namespace AlbeVik
                     }
                     else
                     {
-                        if ((totalBytes + item.OuterXml.Length) < maximumBytes)
+                        if ((totalBytes + item.OuterXml.Length) < maximumBytes || modifybulkXML.Count() == 0)
                         {
                             modifybulkXML.MergeNode(item);
                             totalBytes = totalBytes + item.OuterXml.Length;
@@ -481,8 +491,10 @@ namespace AlbeVik
                         else
                         {
                             XMLDoc bulkResult = new XMLDoc();
-                            bulkResult.LoadXmlFromString(sResult);
-                            result = result + bulkResult.XmlDocObj.DocumentElement.InnerXml;
+                            if (bulkResult.LoadXmlFromString(sResult))
+                            {
+                                result = result + bulkResult.XmlDocObj.DocumentElement.InnerXml;
+                            }
                         }
 
                         modifybulkXML = new XMLDoc();
@@ -940,7 +952,7 @@ namespace AlbeVik
                     logUrl = logUrl.Substring(0, tokenIdx) + "authtoken=***";
                 }
                 AFolders.WriteLog("url:" + logUrl, false);
-                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls;
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls12;
                 
                 HttpWebRequest httprequest = (HttpWebRequest)WebRequest.Create(url);
                 httprequest.CookieContainer = new CookieContainer();

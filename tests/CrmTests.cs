@@ -1,6 +1,9 @@
 // EvdezaCRMHandler against the CRM stand-in server: sign-in, the refused licence check, paging
 // and the record actions that a sync rests on.
+using System;
+using System.Net;
 using System.Text;
+using System.Threading.Tasks;
 using AlbeVik;
 using Xunit;
 
@@ -39,6 +42,7 @@ namespace Tests
 
             Assert.True(crm.loginToCRM(TestEnv.User, TestEnv.Password));
             Assert.NotEqual("", crm.AuthToken);
+            Assert.Equal(SecurityProtocolType.Tls12, ServicePointManager.SecurityProtocol);
             Assert.False(crm.bLicenseCheck());
             Assert.False(EvdezaCRMHandler.isSignedIn());
             Assert.Equal("", crm.AuthToken);
@@ -55,6 +59,28 @@ namespace Tests
             Assert.True(added.GetNodeList("//contactitem[lastname='page']").Count == 501);
             Assert.NotEqual("", anna.evdezaTime);
             Assert.Equal(0, anna.get_AddData(Constants.contactModule, "2000-01-01 00:00:00", false).GetNodeList("//contactitem[lastname='page']").Count);
+
+            // A record too big for one request still goes, alone.
+            XMLDoc big = Contacts(1, "big");
+            big.AddChild("//contactitem", "description", new string('x', 800000));
+            Task<int> sent = Task.Run(() => anna.BulkItems_CRM(Constants.contactModule, big, "ADD", false).Count());
+            Assert.True(sent.Wait(TimeSpan.FromSeconds(60)));
+            Assert.Equal(1, sent.Result);
+        }
+
+        [Fact]
+        public void A_failed_or_wrong_answer_fails_the_step_without_an_exception()
+        {
+            TestEnv.Start();
+            EvdezaCRMHandler crm = SignIn(TestEnv.User, TestEnv.Password, "2000001");
+            // A CRM address that answers with a web page.
+            TestEnv.SetStatic(typeof(AFolders), "Zohocrmurl", "127.0.0.1:" + TestEnv.Port + "/crmwidget");
+            Assert.Null(crm.get_AddData(Constants.contactModule, "2000-01-01 00:00:00", false));
+            Assert.Null(crm.get_ModifyData(Constants.contactModule, "2000-01-01 00:00:00", false));
+            TestEnv.SetStatic(typeof(AFolders), "Zohocrmurl", "127.0.0.1:" + TestEnv.Port + "/crm");
+            // An expired sign-in: the request is refused.
+            crm.AuthToken = "expired";
+            Assert.Equal(0, crm.BulkItems_CRM(Constants.contactModule, Contacts(1, "refused"), "ADD", false).Count());
         }
 
         [Fact]
@@ -69,7 +95,7 @@ namespace Tests
             Assert.Equal("", crm.get_DeleteData(Constants.contactModule, map, false));
 
             crm.Updateitems(Constants.contactModule, Constants.Delete, map, false, false);
-            map.LoadXmlFromString("<mapolzoho><contactitem entryid='gone0' entityid='" + entityid + "'/></mapolzoho>");
+            map.LoadXmlFromString("<mapolzoho><contactitem entryid='gone0' entityid='" + entityid + "'/><contactitem entryid='new0' entityid='NAZ'/></mapolzoho>");
             Assert.Equal(entityid + ";", crm.get_DeleteData(Constants.contactModule, map, false));
         }
     }
