@@ -116,9 +116,12 @@ namespace AlbeVik
                     // Doubled quotes escape a quote inside the quoted subject in the filter.
                     strFilter = "[Subject] = " + (char)doubleQuotes + subject.InnerText.Replace("\"", "\"\"") + (char)doubleQuotes;
                 }
+                else
+                {
+                    // With no subject the filter asks for an empty Subject, as it does for the dates.
+                    strFilter = "[Subject] = " + (char)doubleQuotes + (char)doubleQuotes;
+                }
 
-                // If the subject is empty the filter starts with " and", which leaves a leading
-                // conjunction in the string.
                 if (endate != null && !endate.InnerText.Equals(""))
                 {
                     strFilter = strFilter + " and [End] = " + (char)doubleQuotes + DateTime.Parse(endate.InnerText).ToString(OlDateFormat) + (char)doubleQuotes;
@@ -332,7 +335,7 @@ namespace AlbeVik
         /// Builds an XPath string literal for any text, since XPath 1.0 has no escape character
         /// inside quotes.
         /// </summary>
-        private static string XPathLiteral(string value)
+        internal static string XPathLiteral(string value)
         {
             if (!value.Contains("'"))
             {
@@ -362,6 +365,10 @@ namespace AlbeVik
             if (eventsubject != null && !eventsubject.InnerText.Equals(""))
             {
                 searchNode = "subject=" + XPathLiteral(eventsubject.InnerText);
+            }
+            else
+            {
+                searchNode = "not(subject)";
             }
             if (eventenddate != null && !eventenddate.InnerText.Equals(""))
             {

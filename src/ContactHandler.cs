@@ -185,7 +185,8 @@ namespace AlbeVik
         protected override void item_ItemChange(Object Item)
         {
             AFolders.WriteLog("Inside Contact item_ItemChange " + ListenFld,false);
-            if (ListenFld && !modifyData.isnull())
+            // Only contacts are synced; a distribution list in the folder is passed over.
+            if (ListenFld && !modifyData.isnull() && Item is ContactItem)
             {
                 ContactItem cnt = Item as ContactItem;
                 XMLDoc xitem=ItemToXML(getFieldMap(), (cnt.ItemProperties));
@@ -236,7 +237,7 @@ namespace AlbeVik
         {
 
            AFolders.WriteLog("Inside Contacts OLHandler_BeforeItemMove " + ListenFld,false);
-            if (ListenFld)
+            if (ListenFld && Item is ContactItem)
             {
                 AFolders.WriteLog("Listening",false);
                 ContactItem item = Item as ContactItem;
@@ -277,22 +278,24 @@ namespace AlbeVik
             {
                 // E-mail takes priority. If the record has an e-mail, only that is used to find
                 // the queued item.
-                anode = oltozohoAdd.GetNode("//" + ItemName + "[emailaddress='" + zemail.InnerText + "']");
+                anode = oltozohoAdd.GetNode("//" + ItemName + "[emailaddress=" + CalenderHandler.XPathLiteral(zemail.InnerText) + "]");
             }
             else
             {
                 XmlNode zlast = ZChild.SelectSingleNode("lastname");
                 XmlNode zfirst = ZChild.SelectSingleNode("firstname");
                 string xp = ""; ;
-                // Without a last name, xp starts with " and", which leaves the XPath predicate
-                // malformed.
                 if (zlast != null && !zlast.InnerText.Equals(""))
                 {
-                    xp = "lastname='" + zlast.InnerText + "'";
+                    xp = "lastname=" + CalenderHandler.XPathLiteral(zlast.InnerText);
+                }
+                else
+                {
+                    xp = "not(lastname)";
                 }
                 if (zfirst != null && !zfirst.InnerText.Equals(""))
                 {
-                    xp = xp + " and firstname='" + zfirst.InnerText + "'";
+                    xp = xp + " and firstname=" + CalenderHandler.XPathLiteral(zfirst.InnerText);
                 }
                 else
                 {

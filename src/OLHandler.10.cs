@@ -324,7 +324,7 @@ namespace AlbeVik
                         duplicate[2] = entityId;
                         duplicate[3] = GetFullIdentity(zRow);
                         duplicate[5] = "Modify";
-                        zohotoolModify.AddAttrib(zRow, "entryid", duplicate[2]);
+                        zohotoolModify.AddAttrib(zRow, "entryid", duplicate[0]);
                         Modify_evdeza.MergeNode(zRow);
                         Modify_ol.MergeNode(olRow);
                         duplicate[4] = "1";

@@ -219,9 +219,8 @@ namespace AlbeVik
                 for (int i = 0; i < categorieList.Count; i++)
                 {
                     CategorieDGV.Rows[i].Cells[1].Value = categorieList[i];
-                    // A category is checked when its name occurs anywhere in the selected string;
-                    // this is a substring test, not a match on whole entries.
-                    CategorieDGV.Rows[i].Cells[0].Value = selected.Contains(categorieList[i]);
+                    // A category is checked when it is a whole entry of the selected string.
+                    CategorieDGV.Rows[i].Cells[0].Value = (";" + selected).Contains(";" + categorieList[i] + ";");
                     // The company category is always checked and locked so it cannot be
                     // deselected.
                     if (categorieList[i].Equals(UrlConstantClass.companyName, StringComparison.CurrentCultureIgnoreCase))
@@ -382,7 +381,8 @@ namespace AlbeVik
             //take the selected categories string
             String selectedCategories = zohoconf.GetValue("//" + XmlCategoryNodeName);
             // Only saved names that still exist as categories are kept, compared without regard to
-            // case; if none remain, None is stored so the selection is never empty.
+            // case; if none remain, None is stored so the selection is never empty. When the
+            // categories can't be read, every saved name is kept.
             String[] loadingLast = selectedCategories.Split(';');
             selectedCategories = "";
             /*
@@ -390,7 +390,7 @@ namespace AlbeVik
              */
             for (int i = 0; i < loadingLast.Length; i++)
             {
-                if (this.categorieList.Contains(loadingLast[i], StringComparer.CurrentCultureIgnoreCase))
+                if (this.categorieList == null || this.categorieList.Contains(loadingLast[i], StringComparer.CurrentCultureIgnoreCase))
                 {
                     selectedCategories += loadingLast[i] + ";";
                 }
@@ -432,8 +432,8 @@ namespace AlbeVik
             catch (Exception blah)
             {
                 AFolders.WriteError("Error in getCategoriesInOL", blah);
-                // On any failure the list becomes null. LoadSettingForm checks for this, but
-                // getSelectedCategories uses the list without a check.
+                // On any failure the list becomes null; LoadSettingForm and getSelectedCategories
+                // check for this.
                 categorieList = null;
             }
         }

@@ -160,8 +160,9 @@ namespace AlbeVik
                 if (FolderTextBox.Text != "")
                 {
                     oldFolderID = GetFolderFromPath(FolderTextBox.Text).EntryID;
-                    zohoconf.AddChild("", XmlFolderNodeName, oldFolderID);
                 }
+                // An empty text box clears the saved folder.
+                zohoconf.AddChild("", XmlFolderNodeName, oldFolderID);
                 // An empty ID fails the lookup and lands in the catch, which switches to listening
                 // on no folder.
                 try

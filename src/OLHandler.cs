@@ -125,9 +125,9 @@ namespace AlbeVik
             // before any null test.
             XmlAttribute entryid = item.GetNode("//" + ItemName).Attributes["entryid"];
 
-            AFolders.WriteLog("ID Value =" + entryid.Value);
+            AFolders.WriteLog("ID Value =" + (entryid != null ? entryid.Value : ""));
             AFolders.WriteLog("Inside Auto Sync check_forUnchecked");
-            AFolders.WriteLog("ID =" + entryid.Value.ToString());
+            AFolders.WriteLog("ID =" + (entryid != null ? entryid.Value : ""));
             XmlNode itemNode = null;
             if ((entryid != null))
             {

@@ -44,7 +44,12 @@ namespace AlbeVik
                 String filter = "";
                 if (subject != null && (subject.InnerText.Equals("") == false))
                 {
-                    filter = "[Subject] = " + (char)doubleQuotes + subject.InnerText + (char)doubleQuotes;
+                    // Doubled quotes escape a quote inside the quoted subject in the filter.
+                    filter = "[Subject] = " + (char)doubleQuotes + subject.InnerText.Replace("\"", "\"\"") + (char)doubleQuotes;
+                }
+                else
+                {
+                    filter = "[Subject] = " + (char)doubleQuotes + (char)doubleQuotes;
                 }
                 if (dueDate != null && (dueDate.InnerText.Equals("") == false))
                 {
@@ -238,6 +243,10 @@ namespace AlbeVik
                 // This matches a pending local task by subject and due date, the same duplicate
                 // rule CreateItem uses.
                 filter = "subject=" + XPathLiteral(subject.InnerText);
+            }
+            else
+            {
+                filter = "not(subject)";
             }
 
             if (dueDate != null && (dueDate.InnerText.Equals("") == false))

@@ -188,6 +188,33 @@ namespace Tests
             seen = Dialogs.Run(() => Sync());
             Assert.Contains(seen, t => t.Contains(Done(0, 0, 0, 0, 0, 0)));
             Assert.Equal("changed here too", CrmRecord(crmNew).SelectSingleNode("description").InnerText);
+
+            // Quotes in a name, an address or a subject still find the item that a record matches; a record with no subject still makes one.
+            Action<string> crmFields = fields => Crm("ADD", "bulkxml=" + HttpUtility.UrlEncode("<outlook><" + spec.Item + ">" + fields + "</" + spec.Item + "></outlook>"));
+            string quoted = (spec.Module == Constants.contactModule ? "O'" : "Say \"hi\" ") + localNew, mailed = "M" + localNew;
+            Func<int> untitled = () => Folder.Items.Cast<dynamic>().Count(i => spec.Module != Constants.contactModule && string.IsNullOrEmpty(i.Subject));
+            int before = untitled();
+            if (spec.Module == Constants.contactModule)
+            {
+                AddLocal(quoted);
+                dynamic withMail = AddLocal(mailed);
+                withMail.Email1Address = "m'" + localNew + "@example.com";
+                withMail.Save();
+                crmFields("<lastname>" + quoted + "</lastname><firstname>Lars</firstname>");
+                crmFields("<lastname>" + mailed + "</lastname><firstname>Lars</firstname><emailaddress>m'" + localNew + "@example.com</emailaddress>");
+            }
+            else
+            {
+                crmFields("<" + spec.Key + ">" + quoted + "</" + spec.Key + ">" + spec.CrmFields);
+                crmFields(spec.CrmFields);
+            }
+            seen = Dialogs.Run(() => Sync());
+            Assert.Single(Folder.Items.Cast<dynamic>().Where(i => i.ItemProperties[spec.OLKey].Value == quoted));
+            // Each contact was paired with its record, so nothing went across.
+            if (spec.Module == Constants.contactModule)
+                Assert.Contains(seen, t => t.Contains(Done(0, 0, 0, 0, 0, 0)));
+            else
+                Assert.Equal(before + 1, untitled());
             if (spec.Module != Constants.eventModule)
                 return;
             // The CRM keeps GMT, Outlook local time (tests/run sets a zone other than UTC); no attendees stay none.
@@ -321,9 +348,11 @@ namespace Tests
             Assert.NotNull(CrmRecord(business));
 
             // Business is no longer synced: its item's record is deleted, the item stays.
+            env.App.GetNamespace("MAPI").Categories.Add("Business Travel");
             Dialogs.Run(() => env.Ribbon1.Settings.PerformClick(), f =>
             {
                 Check(Dialogs.Find<DataGridView>(f, "contactCategoryGrid"), "Business", false);
+                Check(Dialogs.Find<DataGridView>(f, "contactCategoryGrid"), "Business Travel", true);
                 Dialogs.Find<Button>(f, "saveButton").PerformClick();
             });
             Dialogs.Run(() => Sync());
@@ -334,8 +363,10 @@ namespace Tests
             // A new folder: the record from the CRM follows, the item from Outlook left behind is deleted in the CRM.
             Outlook.MAPIFolder old = Folder, customers = old.Folders["Customers"];
             string entityid = EntityId(r[0]);
+            bool businessShown = true;
             Dialogs.Run(() => env.Ribbon1.Settings.PerformClick(), f =>
             {
+                businessShown = Dialogs.Find<DataGridView>(f, "contactCategoryGrid").Rows.Cast<DataGridViewRow>().Any(row => (string)row.Cells[1].Value == "Business" && (bool)row.Cells[0].Value);
                 Dialogs.Find<TextBox>(f, "contactFolderTxt").Text = customers.FolderPath;
                 Dialogs.Find<Button>(f, "saveButton").PerformClick();
             });
@@ -345,6 +376,15 @@ namespace Tests
             Assert.Null(CrmRecord(fromOutlook));
             Assert.NotNull(CrmRecord(r[0]));
             Assert.Equal("No", Synchroniser.Zohoconf.GetValue("//ContactsFolderChanged"));
+            Assert.False(businessShown);
+
+            // A cleared folder stays cleared for the next start.
+            Dialogs.Run(() => env.Ribbon1.Settings.PerformClick(), f =>
+            {
+                Dialogs.Find<TextBox>(f, "contactFolderTxt").Text = "";
+                Dialogs.Find<Button>(f, "saveButton").PerformClick();
+            });
+            Assert.Equal("", Synchroniser.Zohoconf.GetValue("//cntsfldr"));
         }
     }
 }
