@@ -141,9 +141,9 @@ namespace AlbeVik
             catch (Exception e)
             {
                 AFolders.WriteError("Error", e);
-                // A file that can't be parsed is deleted. Control then falls through, so a fresh
-                // document is built if rootElement is given.
-                if (System.IO.File.Exists(FileName))
+                // A file that can't be parsed is deleted; one that can't be read is kept. Control
+                // then falls through, so a fresh document is built if rootElement is given.
+                if (e is System.Xml.XmlException && System.IO.File.Exists(FileName))
                 { System.IO.File.Delete(FileName); }
                 xmlDocObj = null;
             }
@@ -273,10 +273,10 @@ namespace AlbeVik
                 {
                     // Each child is matched by its name and the value of its first attribute. The
                     // value is placed inside single quotes, so a value that contains a quote
-                    // breaks the XPath. A node with no match, or with no attributes, throws, and
-                    // the remaining nodes are then not processed.
+                    // breaks the XPath. A node with no attributes throws, and the remaining nodes
+                    // are then not processed; a node with no match is passed over.
                     XmlNode xn = XmlRoot.SelectSingleNode("//" + xnList[i].Name + "[@" + xnList[i].Attributes[0].Name + "='" + xnList[i].Attributes[0].Value + "']");
-                    XmlRoot.RemoveChild(xn);
+                    if (xn != null) xn.ParentNode.RemoveChild(xn);
                 }
                 return true;
             }

@@ -48,6 +48,12 @@ namespace Tests
             Assert.Equal("fresh", doc.XmlDocObj.DocumentElement.Name);
             Assert.False(File.Exists(file));
             Assert.Equal(0, new XMLDoc().CreateRLoadXMLDoc("", file));
+
+            // A file that can't be read just now is kept.
+            File.WriteAllText(file, "<root><kept/></root>");
+            using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                new XMLDoc().CreateRLoadXMLDoc("fresh", file);
+            Assert.Contains("<kept/>", File.ReadAllText(file));
         }
 
         [Fact]

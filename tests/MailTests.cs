@@ -92,6 +92,18 @@ namespace Tests
             draft.To = "keiko.tanaka@globex.example";
             draft.Subject = "Pilot dates";
             draft.Body = "Shall we start the pilot in May?";
+            // With Potentials and none ticked the add is refused; cancelling then sends nothing.
+            bool formResult = true;
+            Dialogs.Run(() => env.Ribbon2.SendAndAdd.PerformClick(), f =>
+            {
+                Dialogs.Find<ComboBox>(f, "module_CB").SelectedItem = Resources.ModuleName_Potentials;
+                Dialogs.Press(f, Resources.searchAndAdd_SendAddButton);
+                Dialogs.Find<ComboBox>(f, "module_CB").SelectedItem = Resources.ModuleName_Contacts;
+                Dialogs.Press(f, Resources.Common_Cancel);
+                formResult = ((AlbeVik.Forms.SearchAndAdd)f).FormResult;
+            });
+            Assert.False(formResult);
+            Assert.False(draft.Sent);
             var seen = Dialogs.Run(() => env.Ribbon2.SendAndAdd.PerformClick(), f => Dialogs.Press(f, Resources.searchAndAdd_SendAddButton));
             Assert.Contains(seen, s => s.Contains(Told(Resources.MsgBox_MailAdded)));
             Assert.True(draft.Sent);

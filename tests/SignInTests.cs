@@ -103,8 +103,13 @@ namespace Tests
             Assert.NotEqual("", conf.GetValue("//ContactCategory"));
             Assert.False(Synchroniser.OLhandler(Constants.contactModule).syncFolderIsNull());
 
+            // With neither mail search ticked the record combo is empty; leaving it is no error.
+            MailHandler mail = (MailHandler)Synchroniser.OLhandler(Constants.Mail);
+            mail.SearchLead = mail.SearchContact = false;
             Dialogs.Run(() => env.Ribbon1.Settings.PerformClick(), f =>
             {
+                typeof(Control).GetMethod("OnValidating", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(Dialogs.Find<ComboBox>(f, "CreateCombo"), new object[] { new System.ComponentModel.CancelEventArgs() });
                 Dialogs.Find<RadioButton>(f, "Radio1").Checked = true;
                 Dialogs.Find<Button>(f, "cancelButton").PerformClick();
             });

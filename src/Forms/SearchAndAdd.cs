@@ -271,6 +271,7 @@ namespace AlbeVik.Forms
             if (curMod.Equals(Constants.potentialModule) && entityIDs.Equals(""))
             {
                 MessageBox.Show(Properties.Resources.MsgBox_selectOneItem, String.Format(Properties.Resources.MsgBox1_Title, UrlConstantClass.productName), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                this.FormResult = false;
                 return;
             }
 
@@ -295,7 +296,7 @@ namespace AlbeVik.Forms
         private void sendAddButton_Click(object sender, EventArgs e)
         {
             // FormResult is set before add_button_Click, which closes the form, so the caller can
-            // read it once the dialog ends.
+            // read it once the dialog ends; an add that is refused clears it again.
             this.FormResult = true;
             this.add_button_Click(sender, e);
 		}

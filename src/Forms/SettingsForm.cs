@@ -308,11 +308,11 @@ namespace AlbeVik.Forms
 
         /// <summary>
         /// Typed text that is not one of the listed entries, after trimming, is replaced by the
-        /// first entry. The combo therefore never keeps a free-typed value.
+        /// first entry, if there is one. The combo therefore never keeps a free-typed value.
         /// </summary>
         private void CreateCombo_Validating(object sender, CancelEventArgs e)
         {
-            if (!CreateCombo.Items.Contains(CreateCombo.Text.Trim()))
+            if (CreateCombo.Items.Count > 0 && !CreateCombo.Items.Contains(CreateCombo.Text.Trim()))
             {
                 CreateCombo.SelectedIndex = 0;
             }
