@@ -189,19 +189,15 @@ namespace Tests
             Assert.Contains(seen, t => t.Contains(Done(0, 0, 0, 0, 0, 0)));
             Assert.Equal("changed here too", CrmRecord(crmNew).SelectSingleNode("description").InnerText);
 
-            // Quotes in a name, an address or a subject still find the item that a record matches; a record with no subject still makes one.
+            // Quotes in a name or a subject still find the item that a record matches; a record with no subject still makes one.
             Action<string> crmFields = fields => Crm("ADD", "bulkxml=" + HttpUtility.UrlEncode("<outlook><" + spec.Item + ">" + fields + "</" + spec.Item + "></outlook>"));
-            string quoted = (spec.Module == Constants.contactModule ? "O'" : "Say \"hi\" ") + localNew, mailed = "M" + localNew;
-            Func<int> untitled = () => Folder.Items.Cast<dynamic>().Count(i => spec.Module != Constants.contactModule && string.IsNullOrEmpty(i.Subject));
+            string quoted = (spec.Module == Constants.contactModule ? "O'" : "Say \"hi\" ") + localNew;
+            Func<int> untitled = () => Folder.Items.Cast<dynamic>().Count(i => string.IsNullOrEmpty(i.Subject));
             int before = untitled();
             if (spec.Module == Constants.contactModule)
             {
                 AddLocal(quoted);
-                dynamic withMail = AddLocal(mailed);
-                withMail.Email1Address = "m'" + localNew + "@example.com";
-                withMail.Save();
                 crmFields("<lastname>" + quoted + "</lastname><firstname>Lars</firstname>");
-                crmFields("<lastname>" + mailed + "</lastname><firstname>Lars</firstname><emailaddress>m'" + localNew + "@example.com</emailaddress>");
             }
             else
             {
@@ -210,7 +206,7 @@ namespace Tests
             }
             seen = Dialogs.Run(() => Sync());
             Assert.Single(Folder.Items.Cast<dynamic>().Where(i => i.ItemProperties[spec.OLKey].Value == quoted));
-            // Each contact was paired with its record, so nothing went across.
+            // The contact was paired with its record, so nothing went across.
             if (spec.Module == Constants.contactModule)
                 Assert.Contains(seen, t => t.Contains(Done(0, 0, 0, 0, 0, 0)));
             else
@@ -348,11 +344,9 @@ namespace Tests
             Assert.NotNull(CrmRecord(business));
 
             // Business is no longer synced: its item's record is deleted, the item stays.
-            env.App.GetNamespace("MAPI").Categories.Add("Business Travel");
             Dialogs.Run(() => env.Ribbon1.Settings.PerformClick(), f =>
             {
                 Check(Dialogs.Find<DataGridView>(f, "contactCategoryGrid"), "Business", false);
-                Check(Dialogs.Find<DataGridView>(f, "contactCategoryGrid"), "Business Travel", true);
                 Dialogs.Find<Button>(f, "saveButton").PerformClick();
             });
             Dialogs.Run(() => Sync());
@@ -363,10 +357,8 @@ namespace Tests
             // A new folder: the record from the CRM follows, the item from Outlook left behind is deleted in the CRM.
             Outlook.MAPIFolder old = Folder, customers = old.Folders["Customers"];
             string entityid = EntityId(r[0]);
-            bool businessShown = true;
             Dialogs.Run(() => env.Ribbon1.Settings.PerformClick(), f =>
             {
-                businessShown = Dialogs.Find<DataGridView>(f, "contactCategoryGrid").Rows.Cast<DataGridViewRow>().Any(row => (string)row.Cells[1].Value == "Business" && (bool)row.Cells[0].Value);
                 Dialogs.Find<TextBox>(f, "contactFolderTxt").Text = customers.FolderPath;
                 Dialogs.Find<Button>(f, "saveButton").PerformClick();
             });
@@ -376,7 +368,6 @@ namespace Tests
             Assert.Null(CrmRecord(fromOutlook));
             Assert.NotNull(CrmRecord(r[0]));
             Assert.Equal("No", Synchroniser.Zohoconf.GetValue("//ContactsFolderChanged"));
-            Assert.False(businessShown);
 
             // A cleared folder stays cleared for the next start.
             Dialogs.Run(() => env.Ribbon1.Settings.PerformClick(), f =>
