@@ -1,5 +1,5 @@
-// Filing mails and cases, Send and Add, auto-filing, Send Log and the sales-inbox pane
-// (J9-J13, J16, J18), from their buttons and events against the stand-ins.
+// Filing mails and cases, Send and Add, auto-filing, Send Log and the sales-inbox pane,
+// from their buttons and events against the stand-ins.
 using System.Linq;
 using System.Windows.Forms;
 using AlbeVik;

@@ -1,4 +1,4 @@
-// Sign in, the setup behind the licence check, sign out and Settings (J2, J3, J4).
+// Sign in, the setup behind the licence check, sign out and Settings.
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// The add-in's start, its command-bar menu and Outlook's quit (J1, J19, J20).
+// The add-in's start, its command-bar menu and Outlook's quit.
 using System.IO;
 using System.Linq;
 using AlbeVik;

@@ -1,4 +1,4 @@
-// Two-way sync of contacts, tasks and calendar, conflicts and auto-sync (J5-J8, J17), from the
+// Two-way sync of contacts, tasks and calendar, conflicts and auto-sync, from the
 // ribbon's buttons behind the licence check. CRM-side changes are made by a second CRM user.
 using System;
 using System.Linq;
