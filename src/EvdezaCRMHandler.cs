@@ -113,19 +113,19 @@ namespace AlbeVik
         public XMLDoc get_AddData(string ModuleName, string LST, bool synOrgData)
         {
             AFolders.WriteLog("Inside get_AddData", false);
-            const int close = 500;
-            int data = 0;
+            const int pageSize = 500;
+            int startIndex = 0;
             bool loopcondition = true;
-            string recordsxml1 = "";
+            string recordsXml = "";
             XMLDoc resultdoc = new XMLDoc();
 
             ProgressHandler.startFunctionProgress((int)ProgressHandler.Functions.getAdd, string.Format(Properties.Resources.Progress1_01, UrlConstantClass.productName));
             do
             {
-                AFolders.WriteLog("set #:" + (data / close).ToString(), false);
+                AFolders.WriteLog("set #:" + (startIndex / pageSize).ToString(), false);
                 StringBuilder sburl = CreateUrlSB("GET_ADDED_" + ModuleName.ToUpper());
                 sburl.Append("&lastsynctime=" + HttpUtility.UrlEncode(LST));
-                sburl.Append("&start_index=" + HttpUtility.UrlEncode(data.ToString()));
+                sburl.Append("&start_index=" + HttpUtility.UrlEncode(startIndex.ToString()));
                 sburl.Append("&syncorgdata=" + HttpUtility.UrlEncode(synOrgData.ToString()));
                 string sResult = "";
 
@@ -145,29 +145,29 @@ namespace AlbeVik
                 }
                 else
                 {
-                    if (data == 0)
+                    if (startIndex == 0)
                     {
                         this.EvdezaTime = resultXML.GetNode("//syncTime").InnerText;
                         resultXML.DeleteNode("//syncTime");
                     }
-                    recordsxml1 += resultXML.XmlDocObj.DocumentElement.InnerXml;
+                    recordsXml += resultXML.XmlDocObj.DocumentElement.InnerXml;
                 }
 
                 int count = resultXML.GetNode("//added" + ModuleName.ToLower()).ChildNodes.Count;
 
-                if ((count < close) || count == 0)
+                if ((count < pageSize) || count == 0)
                 {
                     loopcondition = false;
                     ProgressHandler.FunctionProgress = 90.0;
                 }
                 else
                 {
-                    data += close;
+                    startIndex += pageSize;
                     ProgressHandler.FunctionProgress += (90.0 - ProgressHandler.FunctionProgress) / 2;
                 }
             } while (loopcondition);
-            recordsxml1 = "<added" + ModuleName.ToLower() + ">" + recordsxml1 + "</added" + ModuleName.ToLower() + ">";
-            resultdoc.LoadXmlFromString(recordsxml1);
+            recordsXml = "<added" + ModuleName.ToLower() + ">" + recordsXml + "</added" + ModuleName.ToLower() + ">";
+            resultdoc.LoadXmlFromString(recordsXml);
             ProgressHandler.FunctionProgress += 10;
             AFolders.WriteLog("ending get_AddData", false);
             return resultdoc;
@@ -175,19 +175,19 @@ namespace AlbeVik
 
         public XMLDoc get_ModifyData(string ModuleName, string LST, bool synOrgData)
         {
-            const int close = 500;
-            int data = 0;
+            const int pageSize = 500;
+            int startIndex = 0;
             bool loopcondition = true;
-            string recordsxml1 = "";
+            string recordsXml = "";
             XMLDoc resultdoc = new XMLDoc();
 
             ProgressHandler.startFunctionProgress((int)ProgressHandler.Functions.getModify, string.Format(Properties.Resources.Progress1_02, UrlConstantClass.productName));
             do
             {
-                AFolders.WriteLog("set #:" + (data / close).ToString(), false);
+                AFolders.WriteLog("set #:" + (startIndex / pageSize).ToString(), false);
                 StringBuilder sburl = CreateUrlSB("GET_UPDATED_" + ModuleName.ToUpper());
                 sburl.Append("&lastsynctime=" + HttpUtility.UrlEncode(LST));
-                sburl.Append("&start_index=" + HttpUtility.UrlEncode(data.ToString()));
+                sburl.Append("&start_index=" + HttpUtility.UrlEncode(startIndex.ToString()));
                 sburl.Append("&syncorgdata=" + HttpUtility.UrlEncode(synOrgData.ToString()));
                 string sResult = "";
 
@@ -207,34 +207,34 @@ namespace AlbeVik
                 }
                 else
                 {
-                    recordsxml1 += resultXML.XmlDocObj.DocumentElement.InnerXml;
+                    recordsXml += resultXML.XmlDocObj.DocumentElement.InnerXml;
                 }
 
                 int count = resultXML.GetNode("//updated" + ModuleName.ToLower()).ChildNodes.Count;
 
-                if ((count < close) || count == 0)
+                if ((count < pageSize) || count == 0)
                 {
                     loopcondition = false;
                     ProgressHandler.FunctionProgress = 90.0;
                 }
                 else
                 {
-                    data += close;
+                    startIndex += pageSize;
                     ProgressHandler.FunctionProgress += (90.0 - ProgressHandler.FunctionProgress) / 2;
                 }
             } while (loopcondition);
             ProgressHandler.FunctionProgress += 5;
-            recordsxml1 = "<updated" + ModuleName.ToLower() + ">" + recordsxml1 + "</updated" + ModuleName.ToLower() + ">";
-            resultdoc.LoadXmlFromString(recordsxml1);
+            recordsXml = "<updated" + ModuleName.ToLower() + ">" + recordsXml + "</updated" + ModuleName.ToLower() + ">";
+            resultdoc.LoadXmlFromString(recordsXml);
             ProgressHandler.FunctionProgress += 5;
             return resultdoc;
         }
 
         public string get_DeleteData(string ModuleName, XMLDoc mapfile, bool synOrgData)
         {
-            XMLDoc modifybulkXML = new XMLDoc();
-            string recordsxml2 = "";
-            modifybulkXML.CreateRLoadXMLDoc("zohoolmapping");
+            XMLDoc bulkXML = new XMLDoc();
+            string recordsXml = "";
+            bulkXML.CreateRLoadXMLDoc("zohoolmapping");
 
             AFolders.WriteLog("get_DeleteData from CRM", false);
             ProgressHandler.startFunctionProgress((int)ProgressHandler.Functions.getDelete, string.Format(Properties.Resources.Progress1_04, UrlConstantClass.productName));
@@ -246,8 +246,8 @@ namespace AlbeVik
                 total = total + 1;
             }
 
-            double calPerCu = (50.0 / (double)maps.ChildNodes.Count);
-            double calPerCu1 = (50.0 / (double)total);
+            double progressPerRecord = (50.0 / maps.ChildNodes.Count);
+            double progressPerRequest = (50.0 / total);
 
             for (int i = 0; i < maps.ChildNodes.Count; i++)
             {
@@ -265,13 +265,13 @@ namespace AlbeVik
                     i--;
                     continue;
                 }
-                modifybulkXML.MergeNode(map);
+                bulkXML.MergeNode(map);
                 deletedRecordsCount++;
                 if ((deletedRecordsCount % 500) == 0 || map.SelectSingleNode("following-sibling::*[@entityid!='NAZ']") == null)
                 {
                     StringBuilder sburl = this.CreateUrlSB("GET_DELETED_" + ModuleName.ToUpper());
                     sburl.Append("&syncorgdata=" + HttpUtility.UrlEncode(synOrgData.ToString()));
-                    string xmlContent = "bulkxml=" + HttpUtility.UrlEncode(modifybulkXML.XmlDocObj.OuterXml);
+                    string xmlContent = "bulkxml=" + HttpUtility.UrlEncode(bulkXML.XmlDocObj.OuterXml);
                     string sResult = "";
                     if (CheckForInternetConnection())
                     {
@@ -283,22 +283,22 @@ namespace AlbeVik
                         return null;
                     }
 
-                    recordsxml2 = recordsxml2 + sResult;
+                    recordsXml = recordsXml + sResult;
 
-                    modifybulkXML = new XMLDoc();
-                    modifybulkXML.CreateRLoadXMLDoc("zohoolmapping");
-                    ProgressHandler.FunctionProgress += calPerCu1;
+                    bulkXML = new XMLDoc();
+                    bulkXML.CreateRLoadXMLDoc("zohoolmapping");
+                    ProgressHandler.FunctionProgress += progressPerRequest;
                 }
-                ProgressHandler.FunctionProgress += calPerCu;
+                ProgressHandler.FunctionProgress += progressPerRecord;
             }
-            recordsxml2 = recordsxml2.Replace("<deleted" + ModuleName.ToLower() + ">", "");
-            recordsxml2 = recordsxml2.Replace("<deleted" + ModuleName.ToLower() + "/>", "");
-            recordsxml2 = recordsxml2.Replace("</deleted" + ModuleName.ToLower() + ">", "");
-            recordsxml2 = recordsxml2.Replace("" + (char)13, "");
-            recordsxml2 = recordsxml2.Replace("" + (char)10, ""); //removes #10 "new line" char                    
+            recordsXml = recordsXml.Replace("<deleted" + ModuleName.ToLower() + ">", "");
+            recordsXml = recordsXml.Replace("<deleted" + ModuleName.ToLower() + "/>", "");
+            recordsXml = recordsXml.Replace("</deleted" + ModuleName.ToLower() + ">", "");
+            recordsXml = recordsXml.Replace("" + (char)13, "");
+            recordsXml = recordsXml.Replace("" + (char)10, ""); //removes #10 "new line" char                    
 
             ProgressHandler.FunctionProgress = 100.0;
-            return recordsxml2;
+            return recordsXml;
         }
 
         public XMLDoc BulkItems_CRM(string Module, XMLDoc Data, string curdAction,bool isCompleteSync)
@@ -314,19 +314,19 @@ namespace AlbeVik
 
             if (CheckForInternetConnection(isCompleteSync) && EvdezaUserId != "" && isUserInRole(Module, Constants.Add))
             {
-                XMLDoc modifybulkXML = new XMLDoc();
-                modifybulkXML.CreateRLoadXMLDoc("outlook");
-                double calPerCu = 45.0 / ((double)dataitem.ChildNodes.Count);
-                double calPerCu1 = (45.0 / Math.Ceiling((double)dataitem.ChildNodes.Count / (double)dataSendLimit));
+                XMLDoc bulkXML = new XMLDoc();
+                bulkXML.CreateRLoadXMLDoc("outlook");
+                double progressPerRecord = 45.0 / dataitem.ChildNodes.Count;
+                double progressPerRequest = (45.0 / Math.Ceiling((double)dataitem.ChildNodes.Count / dataSendLimit));
                 int RequestNumber = 1;
-                int totalBytes = modifybulkXML.XmlDocObj.OuterXml.Length;
+                int totalBytes = bulkXML.XmlDocObj.OuterXml.Length;
                 bool bytesExceeds = false;
                 for (int i = 0; i < dataitem.ChildNodes.Count; i++)
                 {
                     XmlNode item = dataitem.ChildNodes[i];
-                    if ((totalBytes + item.OuterXml.Length) < maximumBytes || modifybulkXML.Count() == 0)
+                    if ((totalBytes + item.OuterXml.Length) < maximumBytes || bulkXML.Count() == 0)
                     {
-                        modifybulkXML.MergeNode(item);
+                        bulkXML.MergeNode(item);
                         totalBytes = totalBytes + item.OuterXml.Length;
                     }
                     else
@@ -337,15 +337,15 @@ namespace AlbeVik
                     count++;
                     if (isCompleteSync)
                     {
-                        ProgressHandler.FunctionProgress += calPerCu;
+                        ProgressHandler.FunctionProgress += progressPerRecord;
                     }
-                    if (bytesExceeds ||  count == 500 || i == (dataitem.ChildNodes.Count - 1))
+                    if (bytesExceeds ||  count == dataSendLimit || i == (dataitem.ChildNodes.Count - 1))
                     {
                         StringBuilder sburl = CreateUrlSB("BULKCRUD");
                         sburl.Append("&crudAction=" + HttpUtility.UrlEncode(curdAction));
                         sburl.Append("&moduletype=" + HttpUtility.UrlEncode(Module));
-                        string xmlContent = "bulkxml=" + HttpUtility.UrlEncode(modifybulkXML.XmlDocObj.OuterXml);
-                        AFolders.WriteLog("Request # :" + RequestNumber + " Till: " + i + " Count:" + modifybulkXML.Count(), false);
+                        string xmlContent = "bulkxml=" + HttpUtility.UrlEncode(bulkXML.XmlDocObj.OuterXml);
+                        AFolders.WriteLog("Request # :" + RequestNumber + " Till: " + i + " Count:" + bulkXML.Count(), false);
                         RequestNumber++;
 
                         XMLDoc bulkResult = new XMLDoc();
@@ -355,14 +355,14 @@ namespace AlbeVik
                         }
 
 
-                        modifybulkXML = new XMLDoc();
-                        modifybulkXML.CreateRLoadXMLDoc("outlook");
-                        totalBytes = modifybulkXML.XmlDocObj.OuterXml.Length;
+                        bulkXML = new XMLDoc();
+                        bulkXML.CreateRLoadXMLDoc("outlook");
+                        totalBytes = bulkXML.XmlDocObj.OuterXml.Length;
                         bytesExceeds = false;
                         count = 0;
                         if (isCompleteSync)
                         {
-                            ProgressHandler.FunctionProgress += calPerCu1;
+                            ProgressHandler.FunctionProgress += progressPerRequest;
                         }
                     }
                 }
@@ -423,12 +423,12 @@ namespace AlbeVik
             }
             if (CheckForInternetConnection(iscompleteSync) && EvdezaUserId != ""  && isUserInRole(Module, Action))
             {
-                XMLDoc modifybulkXML = new XMLDoc();
-                modifybulkXML.CreateRLoadXMLDoc("outlook");
-                double calPerCu = 45.0 / ((double)dataitem.ChildNodes.Count);
-                double calPerCu1 = (45.0 / Math.Ceiling((double)dataitem.ChildNodes.Count / (double)dataSendLimit));
+                XMLDoc bulkXML = new XMLDoc();
+                bulkXML.CreateRLoadXMLDoc("outlook");
+                double progressPerRecord = 45.0 / dataitem.ChildNodes.Count;
+                double progressPerRequest = (45.0 / Math.Ceiling((double)dataitem.ChildNodes.Count / dataSendLimit));
                 int RequestNumber = 1;
-                int totalBytes = modifybulkXML.XmlDocObj.OuterXml.Length;
+                int totalBytes = bulkXML.XmlDocObj.OuterXml.Length;
                 bool bytesExceeds = false;
 
                 for (int i = 0; i < dataitem.ChildNodes.Count; i++)
@@ -450,9 +450,9 @@ namespace AlbeVik
                     }
                     else
                     {
-                        if ((totalBytes + item.OuterXml.Length) < maximumBytes || modifybulkXML.Count() == 0)
+                        if ((totalBytes + item.OuterXml.Length) < maximumBytes || bulkXML.Count() == 0)
                         {
-                            modifybulkXML.MergeNode(item);
+                            bulkXML.MergeNode(item);
                             totalBytes = totalBytes + item.OuterXml.Length;
                         }
                         else
@@ -464,26 +464,26 @@ namespace AlbeVik
                     count++;
                     if (iscompleteSync)
                     {
-                        ProgressHandler.FunctionProgress += calPerCu;
+                        ProgressHandler.FunctionProgress += progressPerRecord;
                     }
-                    if (bytesExceeds || count == 500 || i == (dataitem.ChildNodes.Count - 1))
+                    if (bytesExceeds || count == dataSendLimit || i == (dataitem.ChildNodes.Count - 1))
                     {
                         StringBuilder sburl = CreateUrlSB(Action);
                         sburl.Append("&moduletype=" + HttpUtility.UrlEncode(Module));
                         sburl.Append("&syncorgdata=" + HttpUtility.UrlEncode(SynOrgData.ToString()));
-                        string recordsxml = "";
+                        string xmlContent = "";
                         if (Action == "DELETE")
                         {
-                            recordsxml = "idlist=" + HttpUtility.UrlEncode(deletedData);
+                            xmlContent = "idlist=" + HttpUtility.UrlEncode(deletedData);
                         }
                         else
                         {
-                            recordsxml = "bulkxml=" + HttpUtility.UrlEncode(modifybulkXML.XmlDocObj.OuterXml);
+                            xmlContent = "bulkxml=" + HttpUtility.UrlEncode(bulkXML.XmlDocObj.OuterXml);
                         }
-                        AFolders.WriteLog("Request # :" + RequestNumber + " Till: " + i + " Count:" + modifybulkXML.Count(), false);
+                        AFolders.WriteLog("Request # :" + RequestNumber + " Till: " + i + " Count:" + bulkXML.Count(), false);
                         RequestNumber++;
 
-                        string sResult = urlAccess(sburl.ToString(), recordsxml);
+                        string sResult = urlAccess(sburl.ToString(), xmlContent);
                         if (Action == "DELETE")
                         {
                             result = result + sResult;
@@ -497,15 +497,15 @@ namespace AlbeVik
                             }
                         }
 
-                        modifybulkXML = new XMLDoc();
-                        modifybulkXML.CreateRLoadXMLDoc("outlook");
-                        totalBytes = modifybulkXML.XmlDocObj.OuterXml.Length;
+                        bulkXML = new XMLDoc();
+                        bulkXML.CreateRLoadXMLDoc("outlook");
+                        totalBytes = bulkXML.XmlDocObj.OuterXml.Length;
                         bytesExceeds = false;
                         count = 0;
                         deletedData = "";
                         if (iscompleteSync)
                         {
-                            ProgressHandler.FunctionProgress += calPerCu1;
+                            ProgressHandler.FunctionProgress += progressPerRequest;
                         }
                     }
                 }
@@ -812,18 +812,18 @@ namespace AlbeVik
                     {
                         if (!locationVal.Equals(""))
                         {                     
-                            string noniam = UrlConstantClass.iamurl;
-                            string noncrm = UrlConstantClass.crmurl;
+                            string accountUrl = UrlConstantClass.iamurl;
+                            string crmUrl = UrlConstantClass.crmurl;
                             bool isprefix = bool.Parse(cookies["is_pfx"].Value);
                             string dcl_bd = cookies["dcl_bd"].Value;
                             string dcl_pfx = cookies["dcl_pfx"].Value;                            
                             if (isprefix)
                             {
-                                noniam = dcl_pfx + "-" + UrlConstantClass.iamurl; noncrm = dcl_pfx + "-" + UrlConstantClass.crmurl;
+                                accountUrl = dcl_pfx + "-" + UrlConstantClass.iamurl; crmUrl = dcl_pfx + "-" + UrlConstantClass.crmurl;
                             }
-                            noniam = noniam.Replace("evdeza.com", dcl_bd);
-                            noncrm = noncrm.Replace("evdeza.com", dcl_bd);
-                            AddInLoader.setCrmURL(noncrm, noniam);
+                            accountUrl = accountUrl.Replace("evdeza.com", dcl_bd);
+                            crmUrl = crmUrl.Replace("evdeza.com", dcl_bd);
+                            AddInLoader.setCrmURL(crmUrl, accountUrl);
                             if (firstcall)
                             {
                                 return loginToCRM(userName, password, false);
@@ -913,11 +913,10 @@ namespace AlbeVik
                 string proxyPassword = null;
                 string proxyPort = null;
                 string proxyDomain = null;
-                string Getval = AFolders.ProxySettings;
-                if (!Getval.Equals(""))  /* As ciphering key is constant*/
+                string proxyString = AFolders.ProxySettings;
+                if (!proxyString.Equals(""))  /* As ciphering key is constant*/
                 {
-                    Getval = Crypt.Decrypt(Getval, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 3, "IV_PLACEHOLDER16", 256);
-                    string proxyString = Getval;
+                    proxyString = Crypt.Decrypt(proxyString, "PASSPHRASE_PLACEHOLDER", "SALT_PLACEHOLDER", "SHA1", 3, "IV_PLACEHOLDER16", 256);
                     string[] proxySettings = proxyString.Split('|');
                     if (proxySettings[0].Equals("True"))
                     {

@@ -201,19 +201,19 @@ namespace AlbeVik
         {
             try
             {
-                System.Xml.XmlElement xmlNode1 = xmlDocObj.CreateElement(sNodeName);
+                System.Xml.XmlElement newNode = xmlDocObj.CreateElement(sNodeName);
 
                 // An empty sValue produces an empty element whatever the CDATA flag is.
                 if (sValue != "" && !CDATA)
                 {
-                    xmlNode1.InnerText = sValue;
+                    newNode.InnerText = sValue;
                 }
                 else if (sValue != "")
                 {
                     if (CDATA)
                     {
                         System.Xml.XmlCDataSection cdata = xmlDocObj.CreateCDataSection(sValue);
-                        xmlNode1.AppendChild(cdata);
+                        newNode.AppendChild(cdata);
                     }
                 }
 
@@ -233,7 +233,7 @@ namespace AlbeVik
                 {
                     DeleteNode(sNodeName, PNode);
                 }
-                return PNode.AppendChild(xmlNode1);
+                return PNode.AppendChild(newNode);
 
             }
             catch (Exception e)
@@ -309,9 +309,9 @@ namespace AlbeVik
             // ImportNode copies the node from the other document, so the source document is left
             // unchanged. Merged nodes are always appended at the root, and duplicates are not
             // checked.
-            System.Xml.XmlNode importnode1 = xmlDocObj.ImportNode(node, true);
-            xmlDocObj.DocumentElement.AppendChild(importnode1);
-            return importnode1;
+            System.Xml.XmlNode importedNode = xmlDocObj.ImportNode(node, true);
+            xmlDocObj.DocumentElement.AppendChild(importedNode);
+            return importedNode;
         }
         
         //properties
