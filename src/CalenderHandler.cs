@@ -54,23 +54,23 @@ namespace AlbeVik
                 isAllDay = Boolean.Parse(allday.InnerText);
             }
 
-            XmlNode startdateNode = eventItem.SelectSingleNode("startdate");
-            if (startdateNode != null && !startdateNode.InnerText.Equals(""))
+            XmlNode dateNode = eventItem.SelectSingleNode("startdate");
+            if (dateNode != null && !dateNode.InnerText.Equals(""))
             {
-                DateTime evtStart = DateTime.Parse(startdateNode.InnerText);
+                DateTime evtStart = DateTime.Parse(dateNode.InnerText);
                 if (!isAllDay)
                 {
                     evtStart = TimeZoneInfo.ConvertTimeFromUtc(evtStart, TimeZoneInfo.Local);
                 }
-                startdateNode.InnerText = evtStart.ToString(DateWithTimeDF, CultureInfo.InvariantCulture);
+                dateNode.InnerText = evtStart.ToString(DateWithTimeDF, CultureInfo.InvariantCulture);
             }
 
             // The variable is reused for the duedate node; from here it holds the end time, not
             // the start.
-            startdateNode = eventItem.SelectSingleNode("duedate");
-            if (startdateNode != null && !startdateNode.InnerText.Equals(""))
+            dateNode = eventItem.SelectSingleNode("duedate");
+            if (dateNode != null && !dateNode.InnerText.Equals(""))
             {
-                DateTime evtEnd = DateTime.Parse(startdateNode.InnerText);
+                DateTime evtEnd = DateTime.Parse(dateNode.InnerText);
                 if (!isAllDay)
                 {
                     evtEnd = TimeZoneInfo.ConvertTimeFromUtc(evtEnd, TimeZoneInfo.Local);
@@ -82,7 +82,7 @@ namespace AlbeVik
                     // uses.
                     evtEnd = evtEnd.AddMinutes(1.0);
                 }
-                startdateNode.InnerText = evtEnd.ToString(DateWithTimeDF, CultureInfo.InvariantCulture);
+                dateNode.InnerText = evtEnd.ToString(DateWithTimeDF, CultureInfo.InvariantCulture);
             }
 
         }
@@ -424,9 +424,9 @@ namespace AlbeVik
             {
                 // The field map is stored as "OutlookProperty=xmlName;" pairs. On first use a
                 // default map is written back to the configuration.
-                string ar = OLHandler.zohoconf.GetValue("//" + XmlFieldsNodeName);
+                string fieldSetting = OLHandler.zohoconf.GetValue("//" + XmlFieldsNodeName);
 
-                if (ar == "")
+                if (fieldSetting == "")
                 {
                      StringBuilder sbstr = new StringBuilder();
 
@@ -437,8 +437,8 @@ namespace AlbeVik
                     sbstr.Append("Body=description;");
                     sbstr.Append("AllDayEvent=allday;");
                     sbstr.Append("Recipients=recipients");
-                    ar = sbstr.ToString();
-                    OLHandler.zohoconf.AddChild("", XmlFieldsNodeName, ar, true);
+                    fieldSetting = sbstr.ToString();
+                    OLHandler.zohoconf.AddChild("", XmlFieldsNodeName, fieldSetting, true);
                 }
 
                 OrderedDictionary fldInfo = new OrderedDictionary();
@@ -449,7 +449,7 @@ namespace AlbeVik
                 // Splitting on both '=' and ';' gives alternating property and XML names, so the
                 // step is 2. With the default map, "Subject" maps to "subject", and a trailing
                 // unpaired token is ignored.
-                String[] Olflds = ar.Split(new char[] { '=', ';' });
+                String[] Olflds = fieldSetting.Split(new char[] { '=', ';' });
                 for (int i = 0; i < Olflds.Length - 1; i += 2)
                 {
                     

@@ -94,8 +94,8 @@ namespace AlbeVik
                 for (int i = 1; i <= items.Count; i++)
                 {
                     string entryID=items[i].EntryID;
-                    XmlNode itest = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + entryID + "']");
-                    if (itest == null)
+                    XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + entryID + "']");
+                    if (mapNode == null)
                     {
                         newContact = items[i] as ContactItem;
                         break;
@@ -152,16 +152,16 @@ namespace AlbeVik
                         // The XML is built before the mapping lookup because both branches below
                         // merge it.
                         XMLDoc xitem = ItemToXML(getFieldMap(), (newContact.ItemProperties));
-                        XmlNode atest = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + newContact.EntryID + "']");
+                        XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + newContact.EntryID + "']");
                         // A mapping already exists, so the contact had been synced before, for
                         // example after being moved back. Any pending delete is dropped and the
                         // contact is queued as a modification with its entityid.
-                        if (atest != null)
+                        if (mapNode != null)
                         {
                             AFolders.WriteLog("Deleting deleteData entry and add item to modifyData", false);
                             deleteData.DeleteNode("//" + ItemName + "[@entryid='" + newContact.EntryID + "']");
                             modifyData.DeleteNode("//" + ItemName + "[@entryid='" + newContact.EntryID + "']");
-                            string zcID = atest.Attributes["entityid"].Value;
+                            string zcID = mapNode.Attributes["entityid"].Value;
                             xitem.AddAttrib(xitem.GetNode("//" + ItemName), "entityid", zcID);
                             modifyData.MergeXML(xitem);
                         }
@@ -190,8 +190,8 @@ namespace AlbeVik
             {
                 ContactItem cnt = Item as ContactItem;
                 XMLDoc xitem=ItemToXML(getFieldMap(), (cnt.ItemProperties));
-                XmlNode atest = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + cnt.EntryID + "']");
-                if (atest != null)
+                XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + cnt.EntryID + "']");
+                if (mapNode != null)
                 {
                     AFolders.WriteLog("add item to modifyData",false);
                     modifyData.DeleteNode("//" + ItemName + "[@entryid='" + cnt.EntryID + "']");
@@ -202,14 +202,14 @@ namespace AlbeVik
                     {
                         AFolders.WriteLog("LastName==Null",false);
                         xitem = ItemToXML(getFieldsForDisplay(false), (cnt.ItemProperties));
-                        string zcID = atest.Attributes["entityid"].Value;
+                        string zcID = mapNode.Attributes["entityid"].Value;
                         xitem.AddAttrib(xitem.GetNode("//" + ItemName), "entityid", zcID);
                         deleteData.MergeXML(xitem);
                     }
                     else
                     {
                         AFolders.WriteLog("LastName!=Null",false);
-                        string zcID = atest.Attributes["entityid"].Value;
+                        string zcID = mapNode.Attributes["entityid"].Value;
                         xitem.AddAttrib(xitem.GetNode("//" + ItemName), "entityid", zcID);
                         modifyData.MergeXML(xitem);
                     }
@@ -256,11 +256,11 @@ namespace AlbeVik
                 addData.DeleteNode("//" + ItemName + "[@entryid='" + item.EntryID + "']");
                 modifyData.DeleteNode("//" + ItemName + "[@entryid='" + item.EntryID + "']");
                 deleteData.DeleteNode("//" + ItemName + "[@entryid='" + item.EntryID + "']");
-                XmlNode atest = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + item.EntryID + "']");
-                if (atest != null)
+                XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + item.EntryID + "']");
+                if (mapNode != null)
                 {
                     XMLDoc xitem = ItemToXML(getFieldsForDisplay(false), (item.ItemProperties));
-                    string zcID = atest.Attributes["entityid"].Value;
+                    string zcID = mapNode.Attributes["entityid"].Value;
                     xitem.AddAttrib(xitem.GetNode("//" + ItemName), "entityid", zcID);
                     deleteData.MergeXML(xitem);
                 }
@@ -317,20 +317,20 @@ namespace AlbeVik
         public override string GetFullIdentity(XmlNode Item)
         {
             string FI = "";
-            XmlNode title = Item.SelectSingleNode("title");
-            if (title != null)
+            XmlNode node = Item.SelectSingleNode("title");
+            if (node != null)
             {
-                FI = FI + title.InnerText + " ";
+                FI = FI + node.InnerText + " ";
             }
-            title = Item.SelectSingleNode("firstname");
-            if (title != null)
+            node = Item.SelectSingleNode("firstname");
+            if (node != null)
             {
-                FI = FI + title.InnerText + " ";
+                FI = FI + node.InnerText + " ";
             }
-            title = Item.SelectSingleNode("lastname");
-            if (title != null)
+            node = Item.SelectSingleNode("lastname");
+            if (node != null)
             {
-                FI = FI + title.InnerText;
+                FI = FI + node.InnerText;
             }
             return FI;
         }
@@ -369,11 +369,11 @@ namespace AlbeVik
         {
             try
             {
-                string xp = zohoconf.GetValue("//" + XmlFieldsNodeName);
+                string fieldSetting = zohoconf.GetValue("//" + XmlFieldsNodeName);
 
                 // An empty setting means no mapping has been saved yet. The default list is
                 // written back to the configuration, so later calls read the same string.
-                if (xp == "")
+                if (fieldSetting == "")
                 {
                     StringBuilder sb = new StringBuilder();
                     sb.Append("Title=title;");
@@ -403,8 +403,8 @@ namespace AlbeVik
                     sb.Append("OtherAddressPostalCode=otherzip;");
                     sb.Append("OtherAddressCountry=othercountry;");
                     sb.Append("Body=description;");
-                    xp = sb.ToString();
-                    zohoconf.AddChild("", XmlFieldsNodeName, xp);
+                    fieldSetting = sb.ToString();
+                    zohoconf.AddChild("", XmlFieldsNodeName, fieldSetting);
                 }
                 OrderedDictionary cfMap = new OrderedDictionary();
 
@@ -415,7 +415,7 @@ namespace AlbeVik
                 // Splitting on both '=' and ';' flattens the pairs into key,value,key,value; the
                 // trailing ';' leaves one empty element, which the Length - 1 bound skips. For
                 // example "Title=title;" gives ["Title","title",""], so one pair is read.
-                string[] keyvalue = xp.Split('=', ';');
+                string[] keyvalue = fieldSetting.Split('=', ';');
                
                 for (int i = 0; i < keyvalue.Length - 1; i += 2)
                 {

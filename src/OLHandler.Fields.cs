@@ -213,15 +213,15 @@ namespace AlbeVik
             AFolders.WriteLog("Inside DeletedItemsDetails DeletedIds:" + DeletedIds,false);
             XMLDoc result = new XMLDoc();
             result.CreateRLoadXMLDoc("deleted" + ModuleName.ToLower(), "");
-            string[] EntityIDByEvent;
+            string[] entityIds;
             // The id list is ';'-terminated, so the last split element is empty and the loop skips
             // it.
-            EntityIDByEvent = DeletedIds.Split(';');
+            entityIds = DeletedIds.Split(';');
             ProgressHandler.startFunctionProgress(5, Properties.Resources.Progress1_05);
             // Each id's share of the bar; with four split elements (three ids) every step adds 25,
             // and the final assignment makes up the shortfall.
-            double progress = 100.0D / EntityIDByEvent.Length;
-            for (int count = 0; count < EntityIDByEvent.Length - 1; count++)
+            double progress = 100.0D / entityIds.Length;
+            for (int count = 0; count < entityIds.Length - 1; count++)
             {
                 // Cancelling returns null rather than a partial result, so callers must handle
                 // null.
@@ -229,18 +229,18 @@ namespace AlbeVik
                     return null;
                 try
                 {
-                    AFolders.WriteLog("EntitytID:" + EntityIDByEvent[count],false);
+                    AFolders.WriteLog("EntitytID:" + entityIds[count],false);
                     // Finds the mapping entry that links the CRM entity id to an Outlook entry id;
                     // a missing entry throws on the next line and the id is skipped.
-                    XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entityid='" + EntityIDByEvent[count] + "']");
+                    XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entityid='" + entityIds[count] + "']");
                     AFolders.WriteLog("mapNode:"+mapNode.OuterXml,false);
                     string EntryID = mapNode.Attributes["entryid"].Value;
-                    dynamic temp = GetItemFromID(EntryID);
+                    dynamic olItem = GetItemFromID(EntryID);
                     // Verify the item exists and is located in the folder used for synchronization
-                    if ((temp != null) && syncFolder.FolderPath.Equals(temp.Parent.FolderPath))
+                    if ((olItem != null) && syncFolder.FolderPath.Equals(olItem.Parent.FolderPath))
                     {
-                        XMLDoc subResult = ItemToXML(getFieldsForDisplay(), temp.ItemProperties);
-                        subResult.AddAttrib(subResult.GetNode("//" + ItemName), "entityid", EntityIDByEvent[count]);
+                        XMLDoc subResult = ItemToXML(getFieldsForDisplay(), olItem.ItemProperties);
+                        subResult.AddAttrib(subResult.GetNode("//" + ItemName), "entityid", entityIds[count]);
                         result.MergeXML(subResult);
                     }
                     else

@@ -141,14 +141,14 @@ namespace AlbeVik
         /// </summary>
         public int setFolder()
         {
-            string oldFolderID, oldFolderPath;
+            string newFolderID, oldFolderPath;
             string cpath;
             int result;
 
             try
             {
                 AFolders.WriteLog("Inside SetFolder:" + DefaultFolder.DefaultItemType.ToString());
-                oldFolderID = "";
+                newFolderID = "";
                 oldFolderPath = "";
 
                 if (syncFolder != null)
@@ -159,22 +159,22 @@ namespace AlbeVik
 
                 if (FolderTextBox.Text != "")
                 {
-                    oldFolderID = GetFolderFromPath(FolderTextBox.Text).EntryID;
+                    newFolderID = GetFolderFromPath(FolderTextBox.Text).EntryID;
                 }
                 // An empty text box clears the saved folder.
-                zohoconf.AddChild("", XmlFolderNodeName, oldFolderID);
+                zohoconf.AddChild("", XmlFolderNodeName, newFolderID);
                 // An empty ID fails the lookup and lands in the catch, which switches to listening
                 // on no folder.
                 try
                 {
-                    changingFolderListening(nameSapaceObj.GetFolderFromID(oldFolderID));
-                    AFolders.WriteLog("FolderID:" + oldFolderID + " (" + syncFolder.Name + ")");
+                    changingFolderListening(nameSapaceObj.GetFolderFromID(newFolderID));
+                    AFolders.WriteLog("FolderID:" + newFolderID + " (" + syncFolder.Name + ")");
                     cpath = syncFolder.FolderPath;
                 }
                 catch (Exception)
                 {
                     this.changingFolderListening(null);
-                    AFolders.WriteLog("FolderID:" + oldFolderID + " (none)");
+                    AFolders.WriteLog("FolderID:" + newFolderID + " (none)");
                     cpath = "";
                 }
 

@@ -21,14 +21,13 @@ namespace AlbeVik
                 {
                     // FolderEvent is a cast of syncFolder and shares its runtime wrapper, so the
                     // EntryID must be read before that wrapper is released.
-                    string fldr = syncFolder.EntryID;
+                    string folderID = syncFolder.EntryID;
                     Marshal.FinalReleaseComObject(items);
                     Marshal.FinalReleaseComObject(FolderEvent);
 
                     // Fetch the folder again by ID to get a fresh COM object, then take Items and
                     // the event interface from it.
-                    MAPIFolder tfolder = nameSapaceObj.GetFolderFromID(fldr, Type.Missing);
-                    syncFolder = tfolder;
+                    syncFolder = nameSapaceObj.GetFolderFromID(folderID, Type.Missing);
                     items = syncFolder.Items;
                     FolderEvent = (MAPIFolderEvents_12_Event)syncFolder;
                 }
@@ -43,17 +42,17 @@ namespace AlbeVik
         /// </summary>
         public int old_newMapping(string entryid, string entityid)
         {
-            Object itemToBetraversed;
+            Object olItem;
             try
             {
-                itemToBetraversed = GetItemFromID(entryid);
+                olItem = GetItemFromID(entryid);
 
-                if (itemToBetraversed == null)
+                if (olItem == null)
                 {
                     return 0;
                 }
 
-                if (ItemType.Equals(((dynamic)itemToBetraversed).MessageClass))
+                if (ItemType.Equals(((dynamic)olItem).MessageClass))
                 {
                     System.Xml.XmlNode node = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + entryid + "']");
                     // Drop any earlier node for this entryid, so each entryid maps to one record.
@@ -68,10 +67,10 @@ namespace AlbeVik
                     mapolzoho.AddAttrib(itemNode, "entryid", entryid);
 
                     // The mapping stays even when the item is queued for deletion.
-                    if (!syncFolder.FolderPath.Equals(((dynamic)itemToBetraversed).Parent.FolderPath) || !ModuleCheck_IsnotNull((dynamic)itemToBetraversed) || !olitemInSelectedCategories((dynamic)itemToBetraversed, SelectedCategories))
+                    if (!syncFolder.FolderPath.Equals(((dynamic)olItem).Parent.FolderPath) || !ModuleCheck_IsnotNull((dynamic)olItem) || !olitemInSelectedCategories((dynamic)olItem, SelectedCategories))
                     {
                         OrderedDictionary fieldDict = getFieldsForDisplay(false);
-                        XMLDoc doc = ItemToXML(fieldDict, ((dynamic)itemToBetraversed).ItemProperties);
+                        XMLDoc doc = ItemToXML(fieldDict, ((dynamic)olItem).ItemProperties);
                         doc.AddAttrib(doc.GetNode("//" + ItemName), "entityid", entityid);
                         deleteData.MergeXML(doc);
                     }

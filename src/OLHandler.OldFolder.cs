@@ -25,28 +25,28 @@ namespace AlbeVik
 
             deleteData.CreateRLoadXMLDoc("deleteitems", AFolders.DeleteData(ModuleName));
 
-            XmlNodeList listModItems = mapolzoho.GetNodeList("//" + ItemName);
+            XmlNodeList mapNodes = mapolzoho.GetNodeList("//" + ItemName);
             double proIncre = 0.0;
-            if (listModItems.Count > 0)
+            if (mapNodes.Count > 0)
             {
                 // The loop shares 80 progress units, so 40 items add 2.0 each. With no items the
                 // step stays 0 and the loop does nothing.
-                proIncre = 80.0 / listModItems.Count;
+                proIncre = 80.0 / mapNodes.Count;
             }
             AFolders.WriteLog("proIncre:" + proIncre.ToString(), false);
-            for (int i = 0; i < listModItems.Count; i++)
+            for (int i = 0; i < mapNodes.Count; i++)
             {
                 // A cancel returns null instead of a document.
                 if (ProgressHandler.isProgressCancelled()) { return null; }
                 ProgressHandler.FunctionProgress += proIncre;
                 dynamic objItem = null;
-                var outlookID = listModItems[i].Attributes["entryid"].Value;
+                var outlookID = mapNodes[i].Attributes["entryid"].Value;
                 // This placeholder marks a map entry without a createdAt attribute. Only such
                 // entries can land in the update list.
-                string itemDetectedTime = "evdeza";
-                if (listModItems[i].Attributes["createdAt"] != null)
+                string createdAt = "evdeza";
+                if (mapNodes[i].Attributes["createdAt"] != null)
                 {
-                    itemDetectedTime = listModItems[i].Attributes["createdAt"].Value;
+                    createdAt = mapNodes[i].Attributes["createdAt"].Value;
                 }
                 try
                 {
@@ -54,7 +54,7 @@ namespace AlbeVik
                     if (objItem == null)
                     {
                         // The map entry is dropped when the item can no longer be found.
-                        listModItems[i].ParentNode.RemoveChild(listModItems[i]);
+                        mapNodes[i].ParentNode.RemoveChild(mapNodes[i]);
                         continue;
                     }
                     string curFName = objItem.Parent.FolderPath;
@@ -63,12 +63,12 @@ namespace AlbeVik
                     // checks. Its continue skips the deletion entry.
                     if (!curFName.Contains("Deleted Items") && !curFName.Equals(syncFolder.FolderPath))
                     {
-                        if (itemDetectedTime == "evdeza")
+                        if (createdAt == "evdeza")
                         {
                             if (ModuleCheck_IsnotNull(objItem) && olitemInSelectedCategories(objItem, selectedCategories))
                             {
                                 XMLDoc olItemXML = ItemToXML(getFieldMap(), objItem.ItemProperties);
-                                olItemXML.AddAttrib(olItemXML.GetNode("//" + ItemName), "entityid", listModItems[i].Attributes["entityid"].Value);
+                                olItemXML.AddAttrib(olItemXML.GetNode("//" + ItemName), "entityid", mapNodes[i].Attributes["entityid"].Value);
                                 retXML.MergeXML(olItemXML);
                                 modifyData.MergeXML(olItemXML);
                                 continue;
@@ -91,7 +91,7 @@ namespace AlbeVik
 
                 // Items whose checks threw an exception also reach this point.
                 XMLDoc deleteItemXml = ItemToXML(getFieldsForDisplay(false), objItem.ItemProperties);
-                deleteItemXml.AddAttrib(deleteItemXml.GetNode("//" + ItemName), "entityid", listModItems[i].Attributes["entityid"].Value);
+                deleteItemXml.AddAttrib(deleteItemXml.GetNode("//" + ItemName), "entityid", mapNodes[i].Attributes["entityid"].Value);
                 deleteData.MergeXML(deleteItemXml);
             }
             ProgressHandler.FunctionProgress = 80;

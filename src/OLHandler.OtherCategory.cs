@@ -27,13 +27,13 @@ namespace AlbeVik
                 System.IO.File.Delete(AFolders.DeleteData(this.ModuleName));
             }
             this.deleteData.CreateRLoadXMLDoc("deleteitems", AFolders.DeleteData(this.ModuleName));
-            System.Xml.XmlNodeList searchNode = mapolzoho.GetNodeList("//" + this.ItemName);
+            System.Xml.XmlNodeList mapNodes = mapolzoho.GetNodeList("//" + this.ItemName);
             double steps = 0;
             // The guard keeps an empty mapping from dividing by zero; with 4 mapped items each one
             // adds 25 to the progress.
-            if (searchNode.Count > 0)
-                steps = 100.0 / searchNode.Count;
-            for (int x = 0; x < searchNode.Count; x++)
+            if (mapNodes.Count > 0)
+                steps = 100.0 / mapNodes.Count;
+            for (int x = 0; x < mapNodes.Count; x++)
             {
                 if (ProgressHandler.isProgressCancelled())
                 {
@@ -44,7 +44,7 @@ namespace AlbeVik
                 dynamic olItem = null;
                 try
                 {
-                    string entryID = searchNode[x].Attributes["entryid"].Value;
+                    string entryID = mapNodes[x].Attributes["entryid"].Value;
                     olItem = this.GetItemFromID(entryID);
                     if (olItem != null)
                     {
@@ -55,7 +55,7 @@ namespace AlbeVik
                             XMLDoc Doc = ItemToXML(this.getFieldsForDisplay(false), olItem.ItemProperties);
                             // The CRM entityid comes from the mapping node, which tells the CRM
                             // which record to delete.
-                            Doc.AddAttrib(Doc.GetNode("//" + this.ItemName), "entityid", searchNode[x].Attributes["entityid"].Value);
+                            Doc.AddAttrib(Doc.GetNode("//" + this.ItemName), "entityid", mapNodes[x].Attributes["entityid"].Value);
                             this.deleteData.MergeXML(Doc);
                         }
                     }
@@ -63,7 +63,7 @@ namespace AlbeVik
                     {
                         // A mapping entry whose client item can no longer be found is dropped from
                         // the mapping instead of being queued.
-                        searchNode[x].ParentNode.RemoveChild(searchNode[x]);
+                        mapNodes[x].ParentNode.RemoveChild(mapNodes[x]);
                     }
                 }
                 catch (Exception ex)

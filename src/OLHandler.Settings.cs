@@ -429,9 +429,9 @@ namespace AlbeVik
                     this.categorieList.Add(UrlConstantClass.companyName);
                 }
             }
-            catch (Exception blah)
+            catch (Exception ex)
             {
-                AFolders.WriteError("Error in getCategoriesInOL", blah);
+                AFolders.WriteError("Error in getCategoriesInOL", ex);
                 // On any failure the list becomes null; LoadSettingForm and getSelectedCategories
                 // check for this.
                 categorieList = null;

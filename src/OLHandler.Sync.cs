@@ -41,9 +41,9 @@ namespace AlbeVik
                         // map must be updated, or later lookups would use an id that no longer
                         // resolves.
                         string newEntryID = o.Move(syncFolder).EntryID;
-                        XmlNode newZChild = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + id.Value + "']");
+                        XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + id.Value + "']");
 
-                        mapolzoho.AddAttrib(newZChild, "entryid", newEntryID);
+                        mapolzoho.AddAttrib(mapNode, "entryid", newEntryID);
                     }
                     else
                     {

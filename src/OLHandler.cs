@@ -158,28 +158,28 @@ namespace AlbeVik
             try
             {
 
-                int ROd, ROm;
-                bool Del;
+                int addLoadResult, modifyLoadResult;
+                bool deleteFileExisted;
                 //the new items to evdeza
-                ROd = addData.CreateRLoadXMLDoc("additems", AFolders.AddData(ModuleName));
+                addLoadResult = addData.CreateRLoadXMLDoc("additems", AFolders.AddData(ModuleName));
                 //theupdated itemes to evdeza
-                ROm = modifyData.CreateRLoadXMLDoc("modifieditems", AFolders.ModifyData(ModuleName));
+                modifyLoadResult = modifyData.CreateRLoadXMLDoc("modifieditems", AFolders.ModifyData(ModuleName));
                 //if the last sync is recent then give the latest sync time
-                if ((ROd == 2 | ROm == 2))
+                if ((addLoadResult == 2 | modifyLoadResult == 2))
                 {
                     // A return of 2 from either load marks the stored change list as freshly
                     // created, so the current time is recorded as this module's FCT value.
                     zohoconf.AddChild("//" + ModuleName + "Time", "FCT", DateTime.Now.ToString(evdezaDateFormat), true, true, null);
                 }
                 //check whether the delete xml doc exists
-                Del = File.Exists(AFolders.DeleteData(ModuleName));
+                deleteFileExisted = File.Exists(AFolders.DeleteData(ModuleName));
                 //the deleted items
                 if (deleteData.CreateRLoadXMLDoc("deleteitems", AFolders.DeleteData(ModuleName)) == 2)
                 {
                     //check first whether the xml doc deleteitems exist
-                    if ((Del))
+                    if ((deleteFileExisted))
                     {
-                        // Del is read before CreateRLoadXMLDoc runs, so this scan happens only
+                        // deleteFileExisted is read before CreateRLoadXMLDoc runs, so this scan happens only
                         // when the delete file already existed and the load still returned 2.
                         findDeleteData(syncFolder);
                     }

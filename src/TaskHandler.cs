@@ -115,17 +115,17 @@ namespace AlbeVik
                 if (ModuleCheck_IsnotNull(oltask) && olitemInSelectedCategories(oltask, SelectedCategories))
                 {
                     XMLDoc EvdezaItem = ItemToXML(getFieldMap(), oltask.ItemProperties);
-                    XmlNode ozohoItem = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                    XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
                     // If the task is already mapped, it already has a remote record. Its pending
                     // delete is cancelled and it is queued as a modification that carries the
                     // remote entityid, not as an add.
-                    if (ozohoItem != null)
+                    if (mapNode != null)
                     {
                         AFolders.WriteLog("Deleting deleteData entry and add item to modifyData");
                         deleteData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
                         modifyData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                        string entityid1 = ozohoItem.Attributes["entityid"].Value;
-                        EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid1);
+                        string entityid = mapNode.Attributes["entityid"].Value;
+                        EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid);
                         modifyData.MergeXML(EvdezaItem);
                     }
                     else
@@ -151,8 +151,8 @@ namespace AlbeVik
                 AFolders.WriteLog("item.Cat::" + oltask.Categories);
                 AFolders.WriteLog("item.time::" + oltask.LastModificationTime.ToString(evdezaDateFormat));
                 XMLDoc EvdezaItem = ItemToXML(getFieldMap(), oltask.ItemProperties);
-                XmlNode ozohoItem = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                if (ozohoItem != null)
+                XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                if (mapNode != null)
                 {
                     AFolders.WriteLog("add item to modifyData");
                     modifyData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
@@ -164,14 +164,14 @@ namespace AlbeVik
                     {
                         EvdezaItem = ItemToXML(getFieldsForDisplay(), oltask.ItemProperties);
 
-                        string entityid1 = ozohoItem.Attributes["entityid"].Value;
-                        EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid1);
+                        string entityid = mapNode.Attributes["entityid"].Value;
+                        EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid);
                         deleteData.MergeXML(EvdezaItem);
                     }
                     else
                     {
-                        string entityid2 = ozohoItem.Attributes["entityid"].Value;
-                        EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid2);
+                        string entityid = mapNode.Attributes["entityid"].Value;
+                        EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid);
                         modifyData.MergeXML(EvdezaItem);
                     }
                 }
@@ -218,12 +218,12 @@ namespace AlbeVik
                 addData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
                 modifyData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
                 deleteData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                XmlNode ozohoItem = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                if (ozohoItem != null)
+                XmlNode mapNode = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                if (mapNode != null)
                 {
                     XMLDoc EvdezaItem = ItemToXML(getFieldsForDisplay(), oltask.ItemProperties);
-                    string entityid1 = ozohoItem.Attributes["entityid"].Value;
-                    EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid1);
+                    string entityid = mapNode.Attributes["entityid"].Value;
+                    EvdezaItem.AddAttrib(EvdezaItem.GetNode("//" + ItemName), "entityid", entityid);
                     deleteData.MergeXML(EvdezaItem);
                 }
                 AutoSyncOL();
