@@ -124,10 +124,10 @@ namespace AlbeVik
             {
                 // Same rule as SearchLead: a missing or unknown value becomes YES and is written
                 // back.
-                string namecard = zohoconf.GetValue("//createnewcontactorlead");
-                if (namecard == "YES")               // means, enabled
+                string createNew = zohoconf.GetValue("//createnewcontactorlead");
+                if (createNew == "YES")               // means, enabled
                     return true;
-                else if (namecard == "NO")               // means, false
+                else if (createNew == "NO")               // means, false
                     return false;
                 else
                 {
@@ -151,20 +151,20 @@ namespace AlbeVik
         {
             get
             {
-                string ver = zohoconf.GetValue("//NewCreationAt");
+                string creationAt = zohoconf.GetValue("//NewCreationAt");
                 // A stored value that is neither lead nor contact is re-derived on each read.
                 // Contact wins over lead, and "" is used when neither search is enabled.
-                if (ver != Constants.leadSingular && ver != Constants.contactSingular)
+                if (creationAt != Constants.leadSingular && creationAt != Constants.contactSingular)
                 {
                     if (SearchContact)
-                        ver = Constants.contactSingular;
+                        creationAt = Constants.contactSingular;
                     else if (SearchLead)
-                        ver = Constants.leadSingular;
+                        creationAt = Constants.leadSingular;
                     else
-                        ver = "";
-                    zohoconf.AddChild("", "NewCreationAt", ver, true, true);
+                        creationAt = "";
+                    zohoconf.AddChild("", "NewCreationAt", creationAt, true, true);
                 }
-                return ver;
+                return creationAt;
             }
             set
             {
@@ -283,8 +283,7 @@ namespace AlbeVik
                 // again by it. This method attaches no handler to the new Items collection.
                 string folderEid = syncFolder.EntryID;
                 System.Runtime.InteropServices.Marshal.FinalReleaseComObject(items);
-                MAPIFolder f = nameSapaceObj.GetFolderFromID(folderEid, Type.Missing);
-                this.syncFolder = f;
+                this.syncFolder = nameSapaceObj.GetFolderFromID(folderEid, Type.Missing);
                 items = syncFolder.Items;
             }
             else
@@ -387,7 +386,7 @@ namespace AlbeVik
         public string getAttachments(string Eids)
         {
             AFolders.WriteLog("Inside getAttachments.");
-            string fname = "";
+            string largeFiles = "";
             // Eids must be one or more digits and semicolons, such as "123;456". Anything else,
             // including an empty string, uploads nothing and returns "".
             if (Regex.IsMatch(Eids, @"^[0-9;]+$"))
@@ -406,7 +405,7 @@ namespace AlbeVik
                     if (filesize > 1024000)
                     {
                         AFolders.WriteLog(filename + " file length is larger, so deleted.");
-                        fname += filename + ", ";
+                        largeFiles += filename + ", ";
                     }
                     else
                     {
@@ -467,7 +466,7 @@ namespace AlbeVik
                     }
                 }
             }
-            return fname;
+            return largeFiles;
         }
         
         /// <summary>
@@ -490,8 +489,7 @@ namespace AlbeVik
             //if email is received by CRM/user
             else
             {
-                string sentemail = MailXML.GetValue("//SenderEmail").Trim();
-                return sentemail;
+                return MailXML.GetValue("//SenderEmail").Trim();
             }
         }
 

@@ -52,8 +52,8 @@ namespace AlbeVik.Forms
             // with subject headers.
             if(!module.Equals(Constants.contactModule))
             {
-                (this.OLName).HeaderText = Properties.Resources.Conflict_subInOutlook;
-                (this.EvdezaName).HeaderText = string.Format(Properties.Resources.Conflict_subInCRM, UrlConstantClass.productName);
+                this.OLName.HeaderText = Properties.Resources.Conflict_subInOutlook;
+                this.EvdezaName.HeaderText = string.Format(Properties.Resources.Conflict_subInCRM, UrlConstantClass.productName);
             }
         }
 
@@ -142,7 +142,7 @@ namespace AlbeVik.Forms
             // "1" checks Outlook and "2" checks the CRM; any other value leaves the radios
             // unchanged.
             string choice = NameList[4, RowIndex].Value as string;
-            string source = NameList[0, RowIndex].Value as string;
+            string entryid = NameList[0, RowIndex].Value as string;
             string entityid = NameList[2, RowIndex].Value as string;
 
             if (choice.Equals("1"))
@@ -154,7 +154,7 @@ namespace AlbeVik.Forms
                 RadioEvdezaWins.Checked = true;
             }
 
-            Synchroniser.LoadDetailConflictView(DetailView, source, entityid);
+            Synchroniser.LoadDetailConflictView(DetailView, entryid, entityid);
         }
 
         /// <summary>

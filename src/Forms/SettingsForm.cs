@@ -483,7 +483,7 @@ namespace AlbeVik.Forms
             //
             //calendarFolderLbl
             //
-            this.calendarFolderLbl.Font = new System.Drawing.Font("Tahoma", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.calendarFolderLbl.Font = new System.Drawing.Font("Tahoma", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.calendarFolderLbl.Location = new System.Drawing.Point(10, 25);
             this.calendarFolderLbl.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.calendarFolderLbl.Name = "calendarFolderLbl";
@@ -567,7 +567,7 @@ namespace AlbeVik.Forms
             this.calendarFolderChooser.Cursor = System.Windows.Forms.Cursors.Hand;
             this.calendarFolderChooser.FlatAppearance.BorderColor = System.Drawing.Color.Black;
             this.calendarFolderChooser.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.calendarFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold));
+            this.calendarFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold);
             this.calendarFolderChooser.ForeColor = System.Drawing.Color.White;
             this.calendarFolderChooser.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.calendarFolderChooser.Location = new System.Drawing.Point(632, 18);
@@ -672,7 +672,7 @@ namespace AlbeVik.Forms
             this.contactFolderChooser.Cursor = System.Windows.Forms.Cursors.Hand;
             this.contactFolderChooser.FlatAppearance.BorderColor = System.Drawing.Color.Black;
             this.contactFolderChooser.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.contactFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold));
+            this.contactFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold);
             this.contactFolderChooser.ForeColor = System.Drawing.Color.White;
             this.contactFolderChooser.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.contactFolderChooser.Location = new System.Drawing.Point(632, 18);
@@ -686,7 +686,7 @@ namespace AlbeVik.Forms
             //contactFolderTxt
             //
             this.contactFolderTxt.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.contactFolderTxt.Font = new System.Drawing.Font("Tahoma", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.contactFolderTxt.Font = new System.Drawing.Font("Tahoma", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.contactFolderTxt.Location = new System.Drawing.Point(188, 18);
             this.contactFolderTxt.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.contactFolderTxt.Name = "contactFolderTxt";
@@ -700,7 +700,7 @@ namespace AlbeVik.Forms
             this.saveButton.BackColor = System.Drawing.SystemColors.Highlight;
             this.saveButton.Cursor = System.Windows.Forms.Cursors.Hand;
             this.saveButton.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.saveButton.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.saveButton.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.saveButton.ForeColor = System.Drawing.Color.Transparent;
             this.saveButton.Location = new System.Drawing.Point(304, 612);
             this.saveButton.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
@@ -823,7 +823,7 @@ namespace AlbeVik.Forms
             this.taskFolderChooser.Cursor = System.Windows.Forms.Cursors.Hand;
             this.taskFolderChooser.FlatAppearance.BorderColor = System.Drawing.Color.Black;
             this.taskFolderChooser.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.taskFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold));
+            this.taskFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold);
             this.taskFolderChooser.ForeColor = System.Drawing.Color.White;
             this.taskFolderChooser.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.taskFolderChooser.Location = new System.Drawing.Point(632, 18);
@@ -872,7 +872,7 @@ namespace AlbeVik.Forms
             //
             this.taskFolderLbl.Anchor = System.Windows.Forms.AnchorStyles.None;
             this.taskFolderLbl.BackColor = System.Drawing.Color.Transparent;
-            this.taskFolderLbl.Font = new System.Drawing.Font("Tahoma", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.taskFolderLbl.Font = new System.Drawing.Font("Tahoma", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.taskFolderLbl.Location = new System.Drawing.Point(10, 25);
             this.taskFolderLbl.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.taskFolderLbl.Name = "taskFolderLbl";
@@ -925,7 +925,7 @@ namespace AlbeVik.Forms
             this.settingsTab.Controls.Add(this.CalendarTab);
             this.settingsTab.Controls.Add(this.EmailTab);
             this.settingsTab.Controls.Add(this.conflictResGrpTab);
-            this.settingsTab.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.settingsTab.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.settingsTab.Location = new System.Drawing.Point(18, 22);
             this.settingsTab.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.settingsTab.Multiline = true;
@@ -1069,7 +1069,7 @@ namespace AlbeVik.Forms
             //
             //contactFolderLbl
             //
-            this.contactFolderLbl.Font = new System.Drawing.Font("Tahoma", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.contactFolderLbl.Font = new System.Drawing.Font("Tahoma", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.contactFolderLbl.Location = new System.Drawing.Point(10, 25);
             this.contactFolderLbl.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.contactFolderLbl.Name = "contactFolderLbl";
@@ -1163,7 +1163,7 @@ namespace AlbeVik.Forms
             //
             //Labelcreatea
             //
-            this.Labelcreatea.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Labelcreatea.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Labelcreatea.Location = new System.Drawing.Point(39, 238);
             this.Labelcreatea.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.Labelcreatea.Name = "Labelcreatea";
@@ -1174,7 +1174,7 @@ namespace AlbeVik.Forms
             //Labelremaining
             //
             this.Labelremaining.AutoSize = true;
-            this.Labelremaining.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Labelremaining.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Labelremaining.Location = new System.Drawing.Point(324, 239);
             this.Labelremaining.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.Labelremaining.Name = "Labelremaining";
@@ -1247,7 +1247,7 @@ namespace AlbeVik.Forms
             this.mailFolderChooser.Cursor = System.Windows.Forms.Cursors.Hand;
             this.mailFolderChooser.FlatAppearance.BorderColor = System.Drawing.Color.Black;
             this.mailFolderChooser.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-            this.mailFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold));
+            this.mailFolderChooser.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold);
             this.mailFolderChooser.ForeColor = System.Drawing.Color.White;
             this.mailFolderChooser.ImeMode = System.Windows.Forms.ImeMode.NoControl;
             this.mailFolderChooser.Location = new System.Drawing.Point(632, 18);
@@ -1313,7 +1313,7 @@ namespace AlbeVik.Forms
             //CheckBox3
             //
             this.CheckBox3.AutoSize = true;
-            this.CheckBox3.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.CheckBox3.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.CheckBox3.Location = new System.Drawing.Point(24, 260);
             this.CheckBox3.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.CheckBox3.Name = "CheckBox3";
@@ -1325,7 +1325,7 @@ namespace AlbeVik.Forms
             //
             //Radio2
             //
-            this.Radio2.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Radio2.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Radio2.Location = new System.Drawing.Point(10, 86);
             this.Radio2.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.Radio2.Name = "Radio2";
@@ -1336,7 +1336,7 @@ namespace AlbeVik.Forms
             //
             //Radio3
             //
-            this.Radio3.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Radio3.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Radio3.Location = new System.Drawing.Point(10, 142);
             this.Radio3.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.Radio3.Name = "Radio3";
@@ -1348,7 +1348,7 @@ namespace AlbeVik.Forms
             //Radio1
             //
             this.Radio1.Checked = true;
-            this.Radio1.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Radio1.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.Radio1.Location = new System.Drawing.Point(10, 31);
             this.Radio1.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.Radio1.Name = "Radio1";
@@ -1375,7 +1375,7 @@ namespace AlbeVik.Forms
             this.cancelButton.Cursor = System.Windows.Forms.Cursors.Hand;
             this.cancelButton.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.cancelButton.FlatStyle = System.Windows.Forms.FlatStyle.Popup;
-            this.cancelButton.Font = new System.Drawing.Font("Verdana", 8.25f, (System.Drawing.FontStyle)(System.Drawing.FontStyle.Bold), System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.cancelButton.Font = new System.Drawing.Font("Verdana", 8.25f, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.cancelButton.ForeColor = System.Drawing.Color.Transparent;
             this.cancelButton.Location = new System.Drawing.Point(448, 612);
             this.cancelButton.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
