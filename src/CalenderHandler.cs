@@ -202,32 +202,32 @@ namespace AlbeVik
             {
                 AFolders.WriteLog("Listening New", false);
                 {
-                    Outlook.AppointmentItem oltask = Item as Outlook.AppointmentItem;
-                    if (!ModuleCheck_IsnotNull(oltask) || !olitemInSelectedCategories(oltask, SelectedCategories))
+                    Outlook.AppointmentItem olAppointment = Item as Outlook.AppointmentItem;
+                    if (!ModuleCheck_IsnotNull(olAppointment) || !olitemInSelectedCategories(olAppointment, SelectedCategories))
                     {
                         return;
                     }
-                    XMLDoc oltask_zxml = ItemToXML(getFieldMap(), oltask.ItemProperties);
+                    XMLDoc olAppointmentXml = ItemToXML(getFieldMap(), olAppointment.ItemProperties);
                     // An item that already has a mapping entry is treated as a modification, for
                     // example when it is moved back into the folder. Any queued delete for it is
                     // dropped so the queues never hold both.
-                    XmlNode item = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                    XmlNode item = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
                     if (item != null)
                     {
                         AFolders.WriteLog("Deleting deleteData entry and add item to modifyData", false);
-                        deleteData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                        modifyData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                        deleteData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
+                        modifyData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
                         string eid = item.Attributes["entityid"].Value;
-                        oltask_zxml.AddAttrib(oltask_zxml.GetNode("//" + ItemName), "entityid", eid);
-                        modifyData.MergeXML(oltask_zxml);
+                        olAppointmentXml.AddAttrib(olAppointmentXml.GetNode("//" + ItemName), "entityid", eid);
+                        modifyData.MergeXML(olAppointmentXml);
                     }
                     else
                     {
                         AFolders.WriteLog("add item to addData", false);
                         // Removes any earlier queued add for the same entryid before merging, so
                         // each item has only one add entry.
-                        addData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                        addData.MergeXML(oltask_zxml);
+                        addData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
+                        addData.MergeXML(olAppointmentXml);
                     }
                     AutoSyncOL();
                 }
@@ -243,47 +243,47 @@ namespace AlbeVik
             {
                 AFolders.WriteLog("Listening",false);
                 {
-                    Outlook.AppointmentItem oltask = Item as Outlook.AppointmentItem;
-                    AFolders.WriteLog("item.Cat::" + oltask.Categories, false);
-                    AFolders.WriteLog("item.time::" + oltask.LastModificationTime.ToString(evdezaDateFormat), false);
-                    XMLDoc oltask_zxml = ItemToXML(getFieldMap(), oltask.ItemProperties);
-                    XmlNode item = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                    Outlook.AppointmentItem olAppointment = Item as Outlook.AppointmentItem;
+                    AFolders.WriteLog("item.Cat::" + olAppointment.Categories, false);
+                    AFolders.WriteLog("item.time::" + olAppointment.LastModificationTime.ToString(evdezaDateFormat), false);
+                    XMLDoc olAppointmentXml = ItemToXML(getFieldMap(), olAppointment.ItemProperties);
+                    XmlNode item = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
                     if (item != null)
                     {
                         AFolders.WriteLog("add item to modifyData", false);
 
-                        modifyData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                        deleteData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                        modifyData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
+                        deleteData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
                         // A mapped item that no longer passes the filters, such as one declined or
                         // taken out of a selected category, is queued as a delete with display
                         // fields only.
-                        if (!ModuleCheck_IsnotNull(oltask) || !olitemInSelectedCategories(oltask, SelectedCategories))
+                        if (!ModuleCheck_IsnotNull(olAppointment) || !olitemInSelectedCategories(olAppointment, SelectedCategories))
                         {
-                            oltask_zxml = ItemToXML(getFieldsForDisplay(), oltask.ItemProperties);
+                            olAppointmentXml = ItemToXML(getFieldsForDisplay(), olAppointment.ItemProperties);
                             string eid = item.Attributes["entityid"].Value;
-                            oltask_zxml.AddAttrib(oltask_zxml.GetNode("//" + ItemName), "entityid", eid);
-                            deleteData.MergeXML(oltask_zxml);
+                            olAppointmentXml.AddAttrib(olAppointmentXml.GetNode("//" + ItemName), "entityid", eid);
+                            deleteData.MergeXML(olAppointmentXml);
                         }
                         else
                         {
                             string eid = item.Attributes["entityid"].Value;
-                            oltask_zxml.AddAttrib(oltask_zxml.GetNode("//" + ItemName), "entityid", eid);
-                            modifyData.MergeXML(oltask_zxml);
+                            olAppointmentXml.AddAttrib(olAppointmentXml.GetNode("//" + ItemName), "entityid", eid);
+                            modifyData.MergeXML(olAppointmentXml);
                         }
                     }
                     else
                     {
                         // For an unmapped item, any stale add is cleared first; it is requeued
                         // only if it still qualifies.
-                        addData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                        if (ModuleCheck_IsnotNull(oltask) && olitemInSelectedCategories(oltask, SelectedCategories))
+                        addData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
+                        if (ModuleCheck_IsnotNull(olAppointment) && olitemInSelectedCategories(olAppointment, SelectedCategories))
                         {
                             AFolders.WriteLog("add item to addData", false);
                             if(Unoltozoho != null)
                             {
-                                check_forUnchecked(Unoltozoho, oltask_zxml);
+                                check_forUnchecked(Unoltozoho, olAppointmentXml);
                             }
-                            addData.MergeXML(oltask_zxml);
+                            addData.MergeXML(olAppointmentXml);
                         }
                     }
                     AutoSyncOL();
@@ -304,7 +304,7 @@ namespace AlbeVik
             {
                 AFolders.WriteLog("Listening",false);
                 {
-                    Outlook.AppointmentItem oltask = Item as Outlook.AppointmentItem;
+                    Outlook.AppointmentItem olAppointment = Item as Outlook.AppointmentItem;
                     if (MoveTo != null)
                     {
                         AFolders.WriteLog("Moveto:" + MoveTo.FolderPath, false);
@@ -314,16 +314,16 @@ namespace AlbeVik
                         AFolders.WriteLog("Deleted",false);
                     }
 
-                    addData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                    modifyData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                    deleteData.DeleteNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
-                    XmlNode item = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + oltask.EntryID + "']");
+                    addData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
+                    modifyData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
+                    deleteData.DeleteNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
+                    XmlNode item = mapolzoho.GetNode("//" + ItemName + "[@entryid='" + olAppointment.EntryID + "']");
                     if (item != null)
                     {
-                        XMLDoc oltask_zxml = ItemToXML(getFieldsForDisplay(), oltask.ItemProperties);
+                        XMLDoc olAppointmentXml = ItemToXML(getFieldsForDisplay(), olAppointment.ItemProperties);
                         string eid = item.Attributes["entityid"].Value;
-                        oltask_zxml.AddAttrib(oltask_zxml.GetNode("//" + ItemName), "entityid", eid);
-                        deleteData.MergeXML(oltask_zxml);
+                        olAppointmentXml.AddAttrib(olAppointmentXml.GetNode("//" + ItemName), "entityid", eid);
+                        deleteData.MergeXML(olAppointmentXml);
 
                     }
                     AutoSyncOL();
@@ -361,33 +361,33 @@ namespace AlbeVik
             XmlNode eventsubject = ZChild.SelectSingleNode("subject");
             XmlNode eventenddate = ZChild.SelectSingleNode("duedate");
             XmlNode eventstartdate = ZChild.SelectSingleNode("startdate");
-            string searchNode = "";
+            string predicate = "";
             if (eventsubject != null && !eventsubject.InnerText.Equals(""))
             {
-                searchNode = "subject=" + XPathLiteral(eventsubject.InnerText);
+                predicate = "subject=" + XPathLiteral(eventsubject.InnerText);
             }
             else
             {
-                searchNode = "not(subject)";
+                predicate = "not(subject)";
             }
             if (eventenddate != null && !eventenddate.InnerText.Equals(""))
             {
                 // Dates are compared as raw text, so both sides need the same format for a match.
-                searchNode = searchNode + " and duedate='" + eventenddate.InnerText + "'";
+                predicate = predicate + " and duedate='" + eventenddate.InnerText + "'";
             }
             else
             {
-                searchNode += " and not(duedate)";
+                predicate += " and not(duedate)";
             }
             if (eventstartdate != null && !eventstartdate.InnerText.Equals(""))
             {
-                searchNode = searchNode + " and startdate='" + eventstartdate.InnerText + "'";
+                predicate = predicate + " and startdate='" + eventstartdate.InnerText + "'";
             }
             else
             {
-                searchNode += " and not(startdate)";
+                predicate += " and not(startdate)";
             }
-            o = oltozohoAdd.GetNode("//" + ItemName + "[" + searchNode + "]");
+            o = oltozohoAdd.GetNode("//" + ItemName + "[" + predicate + "]");
             return o;
         }
         /// <summary>

@@ -331,7 +331,7 @@ namespace AlbeVik.Forms
         [System.Diagnostics.DebuggerNonUserCode()]
         protected override void Dispose(bool disposing)
         {
-            if (disposing && components is object)
+            if (disposing && (components != null))
             {
                 components.Dispose();
             }
